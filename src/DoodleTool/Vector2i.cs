@@ -1,0 +1,16 @@
+namespace DoodleTool
+{
+    /// <summary>
+    /// Plain pair of integer coordinates.
+    /// </summary>
+    public struct Vector2i
+    {
+        public int x;
+        public int y;
+     	public Vector2i (int x, int y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// mWeaponController is fetched in Start, so calls made before Start would find it null.
+/// </summary>
+public class PropUsageCondition : MonoBehaviour {
+	
+	private WeaponController mWeaponController ;
+	
+	// Use this for initialization
+	void Start () {
+		mWeaponController = GetComponent<WeaponController>() ;
+	}
+	
+	public void setWeapon(Weapons.WeaponType weaponType){
+		mWeaponController.showWeapon(weaponType) ;
+	}
+	
+	public void hide(){
+		mWeaponController.Hide() ;
+	}
+	
+	/// <summary>
+	/// Only a false value does anything; true leaves the weapon as it is.
+	/// </summary>
+	public void setState(bool ready){
+		if(ready){
+		
+		}else{
+			mWeaponController.Hide() ;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
