@@ -33,14 +33,13 @@ public class AStarPathGenerator : UnityEngine.MonoBehaviour {
 	private void print(UnityEngine.Vector2[] allPointPosition, System.Collections.Generic.List<DoodleTool.Vector2i> allEdge) {
 		string positionStr = "public readonly Vector2[] AStarPathPoints = new Vector2[] {\n";
 		foreach(UnityEngine.Vector2 point in allPointPosition) {
-			// Each entry starts with a comma, so the printed array begins with a stray comma.
-			positionStr += ",new Vector2(" + point.x + "f," + point.y + "f)";
+			positionStr += "new Vector2(" + point.x + "f," + point.y + "f),";
 		}
 		positionStr += "};";
 
 		string edgeStr = "public readonly Vector2i[] AStarPathEdges = new Vector2i[] {\n";
 		foreach(DoodleTool.Vector2i point in allEdge) {
-			edgeStr += ",new Vector2i(" + point.x +"," + point.y +")";
+			edgeStr += "new Vector2i(" + point.x +"," + point.y +"),";
 		}
 		edgeStr += "};";
 

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Radio : MonoBehaviour {
 
+	public delegate void Callback(bool state) ;
 	public GameObject selected ;
 	public GameObject unselected ;
 	

@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The host's part: builds the scenes the game asks for (engine scenes are not written) and
+/// holds the player's keyboard input.
+/// </summary>
+public static class GameHost {
+
+	public const int LoadingScene = 6;
+
+	public static GameObject loading;
+	public static GameObject game;
+
+	public static void Install() {
+		Engine.SceneLoader = Load;
+	}
+
+	public static void Load(int index) {
+		if (index == LoadingScene) {
+			BuildLoadingScene();
+		} else if (index >= 1 && index <= 5) {
+			BuildArena();
+		}
+	}
+
+	public static void BuildLoadingScene() {
+		loading = Inactive("Loading");
+		SceneSwitcher switcher = loading.AddComponent<SceneSwitcher>();
+		switcher.desc = Child(loading, "Tips").AddComponent<UILabel>();
+		switcher.s1 = Child(loading, "s1");
+		switcher.s2 = Child(loading, "s2");
+		loading.active = true;
+	}
+
+	public static void BuildArena() {
+		int arena = GlobalManager.getUnitySceneIndex();
+		float low = float.MaxValue;
+		foreach (Vector3 p in Scene.getCarPositions(arena)) {
+			low = Mathf.Min(low, p.y);
+		}
+		low = Mathf.Min(low, Scene.getPlayerCarPosition(arena, 1).y);
+
+		GameObject ground = new GameObject("Ground");
+		ground.layer = GlobalManager.getSceneLayer();
+		ground.transform.position = new Vector3(0, low - 1.5f, 0);
+		ground.AddComponent<BoxCollider>().size = new Vector3(2000, 1, 2000);
+
+		GameObject cameras = new GameObject("Cameras");
+		CarCameras carCameras = cameras.AddComponent<CarCameras>();
+
+		GameObject names = new GameObject("Names");
+
+		game = Inactive("Game");
+		AICarsSetup setup = game.AddComponent<AICarsSetup>();
+		SettingsMenu settings = game.AddComponent<SettingsMenu>();
+		game.AddComponent<Mode>();
+		setup.sceneWeaponGenerator = game.AddComponent<DynamicObjectGenerator>();
+		game.AddComponent<ObjectThrowScene>();
+		setup.settingMenu = settings;
+		setup.namesParent = names;
+
+		GameObject water = Inactive("PoisonedWater");
+		water.transform.position = new Vector3(0, low - 12, 0);
+		PoisonedWater poisonedWater = water.AddComponent<PoisonedWater>();
+		poisonedWater.carsSetup = setup;
+		poisonedWater.carCameras = carCameras;
+
+		GameObject hud = Inactive("HUD");
+		RankSetup rank = hud.AddComponent<RankSetup>();
+		rank.playerScore = new UILabel[] { Label(hud, "Score") };
+		rank.playerRank = Label(hud, "Rank");
+		rank.playerRankWord = Label(hud, "RankWord");
+		rank.totalCarNumber = Label(hud, "Total");
+		rank.scoreTitle = Label(hud, "ScoreTitle");
+		rank.playerKill = Label(hud, "Kill");
+		rank.rankBG = Child(hud, "RankBG").AddComponent<UISprite>();
+		GameObject kills = Inactive("Kills");
+		KillDisplay killDisplay = kills.AddComponent<KillDisplay>();
+		killDisplay.otherKill = new UILabel[] { Label(kills, "Kill1"), Label(kills, "Kill2"), Label(kills, "Kill3") };
+		killDisplay.blood = Child(kills, "Blood").AddComponent<UISprite>();
+		killDisplay.killLogo = Child(kills, "KillLogo").AddComponent<UISprite>();
+
+		game.active = true;
+		water.active = true;
+		hud.active = true;
+		kills.active = true;
+	}
+
+	public static List<GameObject> Cars() {
+		return game.GetComponent<AICarsSetup>().getAllAICars();
+	}
+
+	private static GameObject Inactive(string name) {
+		GameObject go = new GameObject(name);
+		go.active = false;
+		return go;
+	}
+
+	private static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	private static UILabel Label(GameObject parent, string name) {
+		return Child(parent, name).AddComponent<UILabel>();
+	}
+}

@@ -1,0 +1,3 @@
+public class CarBasicProperties {
+	public int carType;
+}

@@ -1,0 +1,5 @@
+public class CarControllInput {
+
+	public static bool pressLeft;
+	public static bool pressRight;
+}

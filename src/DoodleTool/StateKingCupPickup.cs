@@ -1,0 +1,27 @@
+using UnityEngine;
+namespace DoodleTool
+{
+// Drives straight onto the crown; a crown carried by another car rides on it, so this rams the holder.
+// A crown moved far away is reached over A* again; with no crown the car goes back to patrol.
+public class StateKingCupPickup : CarState {
+	public CarState kingCupOnRoad;
+	public CarState backToPatrol;
+
+	public override void excute(CarStateMachine_Mode1 stateMachine) {
+		if (target == null || !KingCup.KingCupExits) {
+			stateMachine.changeState(backToPatrol);
+			return;
+		}
+		Vector3 position = target.position;
+		Vector3 relative = transform.InverseTransformPoint(position.x, transform.position.y, position.z);
+		if (relative.sqrMagnitude > 4 * getAttackSqrMag()) {
+			stateMachine.changeState(kingCupOnRoad);
+			return;
+		}
+		mThrottleInput = 1;
+		mBrakeInput = 0;
+		mSteerInput = caculateProperSteerInput(relative, relative.z < 0 ? 0.01f : relative.magnitude);
+		checkStuck(stateMachine);
+	}
+}
+}

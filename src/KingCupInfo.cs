@@ -1,0 +1,3 @@
+public class KingCupInfo {
+	public UnityEngine.Vector3 mDestination;
+}

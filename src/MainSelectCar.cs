@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainSelectCar : MonoBehaviour {
+
+	public int propType = 1;
+}

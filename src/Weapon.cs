@@ -1,0 +1,3 @@
+public class Weapon : UnityEngine.MonoBehaviour {
+	public Weapons.WeaponType weaponType;
+}

@@ -1,0 +1,348 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class GarageTests {
+
+	class Recorder : MessageHandler {
+		public List<string> got = new List<string>();
+		public override void handleMessage(Message msg) { got.Add(msg.what + ":" + msg.value1); }
+	}
+
+	static void Clean() {
+		PlayerPrefs.DeleteAll();
+		GlobalManager.SetGuideFirstGameState(false);
+		GlobalManager.SetGuidePurchaseCarState(false);
+		AndroidUnityInteract.isDebugMode = false;
+	}
+
+	static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static void Press(KeyCode key = KeyCode.Escape) {
+		Input.PressKey(key);
+		Engine.Step();
+	}
+
+	static GameObject Find(Component c, string path) {
+		Transform t = c.transform.Find(path);
+		return t == null ? null : t.gameObject;
+	}
+
+	// The garage as the scene holds it: the main screen shown, the prop screen (its dialogs and one
+	// prop widget) hidden, the shop made on first use.
+	static ScreenManager Garage(int propType) {
+		GameObject root = new GameObject("UIRoot");
+		root.active = false;
+		ScreenManager sm = root.AddComponent<ScreenManager>();
+		root.AddComponent<MainUIController>().screenManager = sm;
+		sm.mainScreen = Child(root, "Main");
+		sm.mainScreen.AddComponent<DoodleScreen>();
+		GameObject prop = sm.propScreen = Child(root, "Prop");
+		PropScreen ps = prop.AddComponent<PropScreen>();
+		PurchaseDialog pd = (ps.purchaseDialog = Child(prop, "Purchase")).AddComponent<PurchaseDialog>();
+		pd.currencyType = Child(pd.gameObject, "Currency").AddComponent<UISprite>();
+		pd.price = Child(pd.gameObject, "Price").AddComponent<UILabel>();
+		ps.notEnoughGemDialog = Child(prop, "NoGem");
+		ps.notEnoughCoinDialog = Child(prop, "NoCoin");
+		ps.unlockLevelDialog = Child(prop, "Level");
+		RewardVideoDialog rv = (ps.videoReward = Child(prop, "Video")).AddComponent<RewardVideoDialog>();
+		rv.rewardType = Child(rv.gameObject, "Type").AddComponent<UISprite>();
+		rv.rewardNumber = Child(rv.gameObject, "Number").AddComponent<UILabel>();
+		prop.AddComponent<DoodleScreen>().dialogs = new[] { pd.gameObject, ps.notEnoughGemDialog, ps.notEnoughCoinDialog, ps.unlockLevelDialog, rv.gameObject };
+		GameObject item = Child(prop, "Item");
+		MainSelectCar select = item.AddComponent<MainSelectCar>();
+		select.propType = propType;
+		item.AddComponent<PropProperty>().mainSelectCar = select;
+		prop.active = false;
+		root.active = true;
+		Engine.Step();
+		sm.showPropScreen();
+		Engine.Step();
+		return sm;
+	}
+
+	static PropScreen Screen(ScreenManager sm) { return sm.propScreen.GetComponent<PropScreen>(); }
+
+	[Fact]
+	public void ScreensShowOneAtATimeAndTheBackKeyWalksBack() {
+		Engine.Reset();
+		Clean();
+		ScreenManager sm = Garage(1);
+		PropScreen ps = Screen(sm);
+		Assert.False(sm.mainScreen.active);
+		Assert.False(ps.purchaseDialog.active || ps.notEnoughCoinDialog.active || ps.videoReward.active);
+		ps.notEnoughCoinDialog.SetActiveRecursively(true);
+		GlobalManager.SetGuidePurchaseCarState(true);
+		Press();
+		Assert.True(ps.notEnoughCoinDialog.active);
+		GlobalManager.SetGuidePurchaseCarState(false);
+		Press();
+		Assert.False(ps.notEnoughCoinDialog.active);
+		Assert.True(ps.gameObject.active);
+
+		GameObject shopButton = Child(ps.gameObject, "GemShop");
+		shopButton.AddComponent<ShopSender>().shopType = ShopSender.ShopType.Gem;
+		shopButton.AddComponent<UIMsgProcessor>().buttonType = ButtonClickMsg.ButtonType.Shop_ShowTagGem;
+		shopButton.SendMessage("OnClick");
+		Engine.Step();
+		Assert.False(ps.gameObject.active);
+		Assert.True(Find(sm.shopScreen.transform, "GemTag").active);
+		Assert.False(Find(sm.shopScreen.transform, "CoinTag").active);
+		Find(sm.shopScreen.transform, "CoinTab").SendMessage("OnClick");
+		Assert.True(Find(sm.shopScreen.transform, "CoinTag").active);
+		Press();
+		Assert.False(sm.shopScreen.active);
+		Assert.True(ps.gameObject.active);
+		Press();
+		Assert.True(sm.mainScreen.active);
+		Assert.False(ps.gameObject.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void BuyingAPropWithCoinsSpendsSavesAnnouncesAndRefreshes() {
+		Engine.Reset();
+		Clean();
+		GlobalManager.addCoin(1000);
+		ScreenManager sm = Garage(2);
+		PropScreen ps = Screen(sm);
+		GameObject widget = Find(ps, "Item/PropBuyNowCoin(Clone)");
+		Assert.Equal("800", Find(widget.transform, "Price").GetComponent<UILabel>().text);
+		Assert.False(Find(ps, "Item/PropName(Clone)").active);
+		Recorder rec = new Recorder();
+		Find(widget.transform, "Button").SendMessage("OnClick");
+		Assert.True(ps.purchaseDialog.active);
+		Assert.Equal("800", ps.purchaseDialog.GetComponent<PurchaseDialog>().price.text);
+		ps.purchaseDialog.SendMessage("OnClick");
+		rec.remove();
+		Assert.Equal(200, GlobalManager.getCoin());
+		Assert.True(GlobalManager.getPropState(2));
+		Assert.Equal(2, PlayerPrefs.GetInt("PropType"));
+		Assert.Equal(new[] { "11:200", "16:2" }, rec.got);
+		Assert.False(ps.purchaseDialog.active);
+		Assert.False(widget.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ShopShowsPacksAndKeepsBalancesCurrent() {
+		Engine.Reset();
+		Clean();
+		GlobalManager.addCoin(300);
+		GlobalManager.addGem(7);
+		ScreenManager sm = Garage(1);
+		sm.showShopScreen(ShopSender.ShopType.Coin);
+		Engine.Step();
+		ShopScreen shop = sm.shopScreen.GetComponent<ShopScreen>();
+		Assert.Equal("$99.99", shop.coinTagGemCost[5].text);
+		Assert.Equal("COIN 2000", shop.coinTagPurchase[0].text);
+		Assert.Equal("GEM 1400", shop.gemTagPurchase[5].text);
+		Assert.Equal("300", shop.coinLabel.text);
+		Assert.Equal("7", shop.gemLabel.text);
+		new GameObject("Billing").AddComponent<BillingManager>().onPurcaseSuccess(BillingManager.GOODS_ID[7]);
+		Assert.Equal("5800", shop.coinLabel.text);
+		Assert.True(Find(sm.shopScreen.transform, "CoinTag").active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void WidgetsDrawTheirState() {
+		Engine.Reset();
+		Clean();
+		GameObject row = new GameObject("Row");
+		row.active = false;
+		PropertyDisplay display = Child(row, "Pips").AddComponent<PropertyDisplay>();
+		display.propertyState = new UISprite[7];
+		for (int i = 0; i != 7; i++) display.propertyState[i] = Child(row, "Pip" + i).AddComponent<UISprite>();
+		display.purchase = Child(row, "Buy");
+		row.active = true;
+		display.SetProperty(5, 2, 0);
+		Assert.Equal("xiugai_5", display.propertyState[1].spriteName);
+		Assert.Equal("xiugai_6", display.propertyState[4].spriteName);
+		Assert.False(display.propertyState[5].gameObject.active);
+		Assert.True(display.purchase.active);
+		display.SetProperty(5, 5, 0);
+		Assert.False(display.purchase.active);
+
+		Radio radio = new GameObject("Radio").AddComponent<Radio>();
+		radio.selected = Child(radio.gameObject, "On");
+		radio.unselected = Child(radio.gameObject, "Off");
+		TweenAlpha fade = radio.selected.AddComponent<TweenAlpha>();
+		UISprite onSprite = radio.selected.AddComponent<UISprite>();
+		onSprite.color = Color.red;
+		List<bool> told = new List<bool>();
+		radio.setCallBack(told.Add);
+		radio.init(false);
+		radio.changeState();
+		Assert.Equal(new[] { true }, told);
+		Assert.True(radio.selected.active && !radio.unselected.active);
+		Assert.False(fade.enabled);
+		Assert.Equal(Color.white, onSprite.color);
+
+		UILabel follower = new GameObject("F").AddComponent<UILabel>();
+		follower.gameObject.AddComponent<ReferenceColor>().reference = new GameObject("Ref").AddComponent<UISprite>();
+		follower.GetComponent<ReferenceColor>().reference.color = Color.blue;
+		SceneLockInfo lockInfo = new GameObject("Lock").AddComponent<SceneLockInfo>();
+		lockInfo.info = follower;
+		lockInfo.setUnlockPlayerLevel(4);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(Color.blue, follower.color);
+		Assert.Equal("Level 4 Unlock", follower.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void RewardedVideoGrantsItsRewardAndShowsIt() {
+		Engine.Reset();
+		Clean();
+		ScreenManager sm = Garage(1);
+		PropScreen ps = Screen(sm);
+		RewardVideo.screenType = RewardVideo.ScreenType.Purchase;
+		RewardVideo.rewardType = 2;
+		new GameObject("Billing").AddComponent<BillingManager>().onRewarded();
+		Assert.Equal(200, GlobalManager.getCoin());
+		Assert.True(ps.videoReward.active);
+		Assert.Equal("   x 200", ps.videoReward.GetComponent<RewardVideoDialog>().rewardNumber.text);
+		Press();
+		Assert.False(ps.videoReward.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void BillingAsksTheStoreAndGrantsOnlyOnReportedSuccess() {
+		Engine.Reset();
+		Clean();
+		new GameObject("Android").AddComponent<AndroidUnityInteract>();
+		BillingManager billing = new GameObject("B").AddComponent<BillingManager>();
+		Assert.Equal("BillingManager", billing.gameObject.name);
+		billing.callBilling(1);
+		Engine.Step();
+		Assert.Equal(new[] { "internalStartBilling()", "purchase(1)" }, AndroidJavaObject.Calls);
+		Assert.Equal(0, GlobalManager.getGem());
+		Recorder rec = new Recorder();
+		billing.onPurcaseSuccess(BillingManager.GOODS_ID[1]);
+		billing.onPurcaseSuccess(BillingManager.GOODS_ID[12]);
+		rec.remove();
+		Assert.Equal(55, GlobalManager.getGem());
+		Assert.True(GlobalManager.getPropState(14));
+		Assert.Equal(1, PlayerPrefs.GetInt("Car4"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LimitedTimeOffer", 1));
+		Assert.Equal(new[] { "12:55", "19:0" }, rec.got);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AndroidBridgeReachesTheActivityUnlessInDebugMode() {
+		Engine.Reset();
+		Clean();
+		AndroidJavaObject.SetAnswer("GetServeTime", 1000L);
+		AndroidJavaObject.SetAnswer("getDailyBonusLoginsDay", 3);
+		new GameObject("Android").AddComponent<AndroidUnityInteract>();
+		PlatformClickProcessor more = new GameObject("More").AddComponent<PlatformClickProcessor>();
+		more.buttonType = ButtonClickMsg.ButtonType.StartMoreGame;
+		PlatformClickProcessor rate = new GameObject("Rate").AddComponent<PlatformClickProcessor>();
+		rate.buttonType = ButtonClickMsg.ButtonType.Rate;
+		Engine.Step();
+		Assert.Equal(more.gameObject, Find(more, "MoreGameHint(Clone)").GetComponent<UIAnchor>().container);
+		AndroidJavaObject.Calls.Clear();
+		more.SendMessage("OnClick");
+		rate.SendMessage("OnClick");
+		Assert.Equal(3, AndroidUnityInteract.GetDailyBonusLoginsDay());
+		Application.Quit();
+		Assert.Equal(new[] { "internalFlurryButton(System.Int32[])", "internalMoreGames()", "internalDirectToMarket()",
+			"getDailyBonusLoginsDay()", "internalExitGame()" }, AndroidJavaObject.Calls);
+		Engine.Step();
+		Assert.Null(Find(more, "MoreGameHint(Clone)"));
+		Assert.False(PersistenceHelper.GetFirstMoreGame());
+
+		// A fresh launch: the fake loading starts over.
+		System.Type android = typeof(AndroidUnityInteract);
+		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+		android.GetField("fakeLoading", flags).SetValue(null, true);
+		android.GetField("fakeLoadingCount", flags).SetValue(null, 0);
+		android.GetField("mTimer", flags).SetValue(null, 0f);
+		Engine.Run(4.9f);
+		Assert.DoesNotContain("internalHideFakeLoading()", AndroidJavaObject.Calls);
+		Engine.Run(0.2f);
+		Assert.Contains("internalHideFakeLoading()", AndroidJavaObject.Calls);
+		new GameObject("Popup").AddComponent<TestMoreGame>();
+		AndroidJavaObject.Calls.Clear();
+		Engine.Run(14.9f);
+		Assert.DoesNotContain("internalMoreGames()", AndroidJavaObject.Calls);
+		Engine.Run(0.2f);
+		Engine.Run(7);
+		Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c == "internalMoreGames()").Count);
+
+		Input.PressKey(KeyCode.Escape);
+		Assert.True(PlatformMgr.IsKeyBackDown());
+		AndroidUnityInteract.isDebugMode = true;
+		AndroidJavaObject.Calls.Clear();
+		AndroidUnityInteract.showMoreGames();
+		AndroidUnityInteract.Rate();
+		Assert.Equal(-1, AndroidUnityInteract.GetServeTime());
+		Assert.Empty(AndroidJavaObject.Calls);
+		AndroidUnityInteract.isDebugMode = false;
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TooFewCoinsOpensTheNotEnoughDialogAndSpendsNothing() {
+		Engine.Reset();
+		Clean();
+		GlobalManager.addCoin(100);
+		PropScreen ps = Screen(Garage(1));
+		Find(ps, "Item/PropBuyNowCoin(Clone)/Button").SendMessage("OnClick");
+		Assert.True(ps.notEnoughCoinDialog.active);
+		Assert.False(ps.purchaseDialog.active);
+		Assert.Equal(100, GlobalManager.getCoin());
+		Assert.False(GlobalManager.getPropState(1));
+	}
+
+	[Fact]
+	public void PropLockedByLevelShowsItsLevelAndSellsOnlyForGems() {
+		Engine.Reset();
+		Clean();
+		PropScreen ps = Screen(Garage(3));
+		PropProperty prop = ps.GetComponentInChildren<PropProperty>();
+		Assert.True(Find(prop, "PropLock(Clone)").active);
+		Assert.Equal("Level 2 Unclock", Find(prop, "PropName(Clone)").GetComponent<UILabel>().text);
+		prop.changeState();
+		GameObject widget = Find(prop, "PropBuyNowGem(Clone)");
+		CoinPrice price = widget.GetComponent<CoinPrice>();
+		Assert.Equal(new[] { "12", "1200", "Level 2" }, new[] { price.price.text, price.coinPrice.text, price.unlockLevel.text });
+		Find(widget.transform, "CoinButton").SendMessage("OnClick");
+		Assert.True(ps.unlockLevelDialog.active);
+		Find(widget.transform, "Button").SendMessage("OnClick");
+		Assert.True(ps.notEnoughGemDialog.active);
+		Assert.False(ps.purchaseDialog.active);
+		GlobalManager.addGem(20);
+		Find(widget.transform, "Button").SendMessage("OnClick");
+		Assert.Equal("UI_tubiao_baoshi", ps.purchaseDialog.GetComponent<PurchaseDialog>().currencyType.spriteName);
+		ps.purchaseDialog.SendMessage("OnClick");
+		Assert.Equal(8, GlobalManager.getGem());
+		Assert.True(GlobalManager.getPropState(3));
+		Assert.False(widget.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void UnknownProductGrantsNothing() {
+		Engine.Reset();
+		Clean();
+		new GameObject("Android").AddComponent<AndroidUnityInteract>();
+		BillingManager billing = new GameObject("B").AddComponent<BillingManager>();
+		Recorder rec = new Recorder();
+		billing.onPurcaseSuccess("demolitionderby_gem_9");
+		billing.callBilling(BillingManager.GOODS_ID.Length);
+		rec.remove();
+		Assert.Empty(rec.got);
+		Assert.Equal(new[] { "internalStartBilling()" }, AndroidJavaObject.Calls);
+		Assert.Equal(0, GlobalManager.getGem() + GlobalManager.getCoin());
+	}
+}
