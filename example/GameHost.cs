@@ -80,6 +80,8 @@ public static class GameHost {
 		killDisplay.otherKill = new UILabel[] { Label(kills, "Kill1"), Label(kills, "Kill2"), Label(kills, "Kill3") };
 		killDisplay.blood = Child(kills, "Blood").AddComponent<UISprite>();
 		killDisplay.killLogo = Child(kills, "KillLogo").AddComponent<UISprite>();
+		killDisplay.blood.gameObject.active = false;
+		killDisplay.killLogo.gameObject.active = false;
 
 		game.active = true;
 		water.active = true;

@@ -63,7 +63,7 @@ public class GameCarFightData : MonoBehaviour {
 		if (life <= 0 || isInvincible()) {
 			return;
 		}
-		life -= (int)(damage * ratio);
+		life -= (int)System.Math.Round(damage * ratio);
 		if (attacker != null) {
 			AICarMessageDispatcher.getInstance().dispatchMessage(0.0F, attacker.driverNo, driverNo, MessageType.BeAttacked, attacker.gameObject);
 		}

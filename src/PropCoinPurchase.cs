@@ -11,7 +11,7 @@ public class PropCoinPurchase : MonoBehaviour {
 		}
 	}
 
-	public void OnClick() {
+	void OnClick() {
 		PropScreen screen = findInParents<PropScreen>(transform);
 		int price = PropInfo.getPropCoinPrice(mPropType);
 		if (GlobalManager.getPlayerLevel() < PropInfo.getPropUnlockPlayerLevel(mPropType)) {

@@ -11,7 +11,7 @@ public class PropPearlPurchase : MonoBehaviour {
 		}
 	}
 
-	public void OnClick() {
+	void OnClick() {
 		PropScreen screen = PropCoinPurchase.findInParents<PropScreen>(transform);
 		int price = PropInfo.getPropPearlPrice(mPropType);
 		if (GlobalManager.getGem() < price) {

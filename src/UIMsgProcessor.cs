@@ -4,7 +4,7 @@ public class UIMsgProcessor : MonoBehaviour {
 
 	public ButtonClickMsg.ButtonType buttonType;
 
-	public void OnClick() {
+	void OnClick() {
 		process();
 	}
 

@@ -71,11 +71,14 @@ public class Drivetrain : MonoBehaviour {
 		if (speed > maxSpeed) {
 			speed = Mathf.Max(maxSpeed, speed - 5 * dt);
 		}
+		// Like the engine, a NaN input is refused rather than written into the car's pose.
+		if (float.IsNaN(steer)) {
+			steer = 0;
+		}
 		float turn = steer * turnSpeed * dt * Mathf.Clamp(speed / 5, -1, 1);
 		transform.rotation = Quaternion.Euler(0, turn, 0) * transform.rotation;
 		forward = Quaternion.Euler(0, turn, 0) * forward;
 		body.velocity = forward * speed;
-		if (float.IsNaN(speed) || float.IsNaN(transform.rotation.x)) System.Console.WriteLine("DBG " + name + " t" + throttle + " b" + brake + " s" + steer + " h" + handbrake + " v" + body.velocity + " turn " + turn);
 	}
 
 	private static float towardZero(float value, float step) {

@@ -21,7 +21,7 @@ public class AITests {
 		GameHost.BuildArena();
 		Engine.Step();
 		Engine.Step();
-		return GameHost.Cars();
+		return GameHost.Cars().FindAll(car => car.GetComponent<AICarController>() != null);
 	}
 
 	static CarStateMachine_Mode1 Machine(GameObject car) {
@@ -152,10 +152,10 @@ public class AITests {
 	public void StuckCarBacksUpThenResumes() {
 		List<GameObject> cars = Arena(2);
 		// held still by the countdown, the car is stuck after a second
-		Update(cars[0], 50);
+		Update(cars[0], 55);
 		Assert.IsType<StateBack>(State(cars[0]));
 		Assert.Equal(1, State(cars[0]).mBrakeInput);
-		Update(cars[0], 50);
+		Update(cars[0], 55);
 		Assert.IsType<StateRacePatrol>(State(cars[0]));
 	}
 

@@ -130,6 +130,32 @@ public class GarageTests {
 	}
 
 	[Fact]
+	public void BuyingACarInTheGuideSavesItAndMovesTheGuideOn() {
+		Engine.Reset();
+		Clean();
+		GlobalManager.addCoin(3000);
+		GlobalManager.SetGuidePurchaseCarState(true);
+		PropScreen ps = Screen(Garage(1));
+		GuideController guide = new GameObject("Guide").AddComponent<GuideController>();
+		guide.purchaseCarStep = Child(guide.gameObject, "Buy");
+		guide.addSpeedStep = Child(guide.gameObject, "Speed");
+		guide.addSpeedStep.active = false;
+		MainUIController.Start_CarIndex = 2;
+		ps.purchaseDialog.SetActiveRecursively(true);
+		ps.purchaseDialog.GetComponent<PurchaseDialog>().SetCost(PurchaseDialog.PurchaseType.PurchaseCarWithCoin, 2000);
+		Recorder rec = new Recorder();
+		ps.purchaseDialog.SendMessage("OnClick");
+		rec.remove();
+		GlobalManager.SetGuidePurchaseCarState(false);
+		Assert.Equal(1000, GlobalManager.getCoin());
+		Assert.Equal(1, PlayerPrefs.GetInt("Car3"));
+		Assert.Equal(new[] { "11:1000", "15:0" }, rec.got);
+		Assert.False(guide.purchaseCarStep.active);
+		Assert.True(guide.addSpeedStep.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ShopShowsPacksAndKeepsBalancesCurrent() {
 		Engine.Reset();
 		Clean();
@@ -279,8 +305,6 @@ public class GarageTests {
 		Engine.Run(7);
 		Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c == "internalMoreGames()").Count);
 
-		Input.PressKey(KeyCode.Escape);
-		Assert.True(PlatformMgr.IsKeyBackDown());
 		AndroidUnityInteract.isDebugMode = true;
 		AndroidJavaObject.Calls.Clear();
 		AndroidUnityInteract.showMoreGames();

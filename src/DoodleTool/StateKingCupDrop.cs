@@ -10,8 +10,16 @@ public class StateKingCupDrop : CarState {
 		Vector3 relative = transform.InverseTransformPoint(destination.x, transform.position.y, destination.z);
 		mThrottleInput = 1;
 		mBrakeInput = 0;
-		mSteerInput = caculateProperSteerInput(relative, relative.z < 0 ? 0.01f : relative.magnitude);
-		checkStuck(stateMachine);
+		// just passed it: it drives on first to get room to turn back
+		float magnitude = relative.magnitude;
+		mSteerInput = magnitude < 6 && relative.z < 0 ? 0 : caculateProperSteerInput(relative, relative.z < 0 ? 0.01f : magnitude);
+		if (checkStuck(stateMachine)) {
+			return;
+		}
+		if (magnitude < 20 && slowDown(30 * 30)) {
+			mThrottleInput = 0;
+			mBrakeInput = 1;
+		}
 	}
 }
 }

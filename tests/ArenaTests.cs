@@ -1,0 +1,326 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class ArenaTests {
+	class Recorder : MessageHandler {
+		public List<Message> got = new List<Message>();
+		public override void handleMessage(Message msg) { got.Add(msg); }
+		public Message Last(int what) { return got.FindLast(m => m.what == what); }
+	}
+
+	// The arena of level 1 as the host builds it, after its first frame: the AI cars, then the player's.
+	static List<GameObject> Arena(int mode, bool guide = false) {
+		PlayerPrefs.DeleteAll();
+		GlobalManager.setModeIndex(mode);
+		GlobalManager.setUnitySceneIndex(0);
+		GlobalManager.setLevelNo(1);
+		GlobalManager.setPlayerCarType(1);
+		GlobalManager.SetGuideInGame(guide);
+		GlobalManager.SetGuideKingCup(guide);
+		MobileCarController.GuideController = false;
+		MobileCarController.ControllCarSpeed = false;
+		GameHost.BuildArena();
+		Engine.Step();
+		return GameHost.Cars();
+	}
+
+	static T Of<T>(GameObject car) where T : class { return car.GetComponent<T>(); }
+
+	static PropController Prop(GameObject car, Weapons.WeaponType type) {
+		Of<Weapons>(car).arm(type, true);
+		return car.transform.Find(type.ToString()).GetComponent<PropController>();
+	}
+
+	static void Place(GameObject car, Vector3 position) {
+		car.transform.position = position;
+		car.transform.rotation = Quaternion.identity;
+		car.rigidbody.velocity = Vector3.zero;
+	}
+
+	[Fact]
+	public void AISetupPlacesTheLevelsCarsAndHandsEveryCarTheCombatants() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		Assert.Equal(5, cars.Count);
+		GameCarFightData first = Of<GameCarFightData>(cars[0]);
+		// level 1's first car is the player's type 1, so it becomes AITransferCar[0] = 3
+		Assert.Equal(3, first.AICarType);
+		Assert.Equal(1, LevelTaskData.CrashSpecificCarType);
+		Assert.Equal(Scene.getCarPositions(0)[0].y + CarInfos.CarYAdjust[2], cars[0].transform.position.y, 3);
+		Assert.Equal(80, first.life);
+		Assert.Equal(80 / 3.6f, Of<Drivetrain>(cars[0]).maxSpeed, 3);
+		Assert.Null(Of<AxisCarController>(cars[0]));
+		Assert.NotNull(Of<AICarController>(cars[0]));
+		Assert.Equal(new[] { 1, 2, 3, 4, 0 }, cars.ConvertAll(c => Of<GameCarFightData>(c).driverNo).ToArray());
+		foreach (GameObject car in cars) {
+			List<Transform> others = Of<GameCarFight>(car).getOtherCars();
+			Assert.Equal(4, others.Count);
+			Assert.False(others.Contains(car.transform));
+		}
+		Transform names = GameHost.game.GetComponent<AICarsSetup>().namesParent.transform;
+		Assert.Equal(4, names.childCount);
+		Assert.Equal(cars[0].transform.position + new Vector3(0, 2, 0), names.GetChild(0).position);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheGuideKeepsOnlyTheFirstCarUntilThePlayersFirstKill() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0, true);
+		Assert.True(cars[0].active);
+		Assert.False(cars[1].active || cars[2].active || cars[3].active);
+		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[0]), Weapons.WeaponType.Rocket, 1000);
+		Assert.True(cars[1].active && cars[2].active && cars[3].active);
+	}
+
+	[Fact]
+	public void ACarDrivingThroughAPickupIsArmedAndThePickupGoesBackToItsPool() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		Recorder rec = new Recorder();
+		// 4 s of countdown, then a pickup every 2 s; the list shows those made before the last tick
+		Engine.Run(9);
+		List<Transform> pickups = GameHost.game.GetComponent<DynamicObjectGenerator>().getContainer();
+		Assert.NotEmpty(pickups);
+		Transform pickup = pickups[0];
+		Weapons.WeaponType type = pickup.GetComponent<SceneWeapon>().weaponType;
+		Assert.Contains(pickup.position, Scene.getWeaponPosition(0));
+		Assert.Contains(Weapons.transfer(type), LevelDataContainer.getLevelProps(1));
+		Place(cars[0], pickup.position + new Vector3(20, 0, 0));
+		Assert.Same(pickup, Of<AISceneWeaponsController>(cars[0]).findTargetWeapon());
+		Place(cars[4], pickup.position);
+		Engine.Step();
+		Assert.Equal(type, Of<Weapons>(cars[4]).getWeaponType());
+		Assert.False(pickup.gameObject.active);
+		Assert.Equal(Weapons.transfer(type), rec.Last(6).value1);
+		// level 1 has NO2 and rockets
+		GameObject prefab = type == Weapons.WeaponType.NO2 ? PrefabSources.GetSceneWeaponNo2() : PrefabSources.GetSceneWeaponRocket();
+		Assert.Same(pickup.gameObject, Pools.obtain(prefab));
+		rec.remove();
+	}
+
+	[Fact]
+	public void AnAICarFiresAtARivalInItsAimAndBlowsUpNextToOne() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		Engine.Run(4.1f);
+		GameCarFightData player = Of<GameCarFightData>(cars[4]);
+		Prop(cars[0], Weapons.WeaponType.Rocket);
+		Place(cars[0], new Vector3(500, 0, 0));
+		Place(cars[4], new Vector3(501, 0, 30));
+		Engine.Step();
+		Engine.Step();
+		// 30 damage at the level's attack of 60 %
+		Assert.Equal(100 - 18, player.life);
+		Assert.Equal(Weapons.WeaponType.None, Of<Weapons>(cars[0]).getWeaponType());
+		Prop(cars[1], Weapons.WeaponType.ExplosionSelf);
+		Place(cars[1], new Vector3(500, 0, 200));
+		Place(cars[4], new Vector3(500, 0, 197));
+		Engine.Step();
+		Assert.Equal(82 - 36, player.life);
+	}
+
+	[Fact]
+	public void AKillStopsTheCarAndReachesMessagesScoresAndCounters() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(3);
+		Recorder rec = new Recorder();
+		GameCarFightData player = Of<GameCarFightData>(cars[4]), victim = Of<GameCarFightData>(cars[0]);
+		Place(cars[4], new Vector3(500, 0, 0));
+		Place(cars[0], new Vector3(500, 0, 20));
+		cars[0].rigidbody.velocity = new Vector3(0, 0, 5);
+		victim.life = 20;
+		Engine.Step();
+		UISprite bar = GameHost.game.GetComponent<AICarsSetup>().namesParent.transform.GetChild(0).GetChild(0).Find("Blood").GetComponent<UISprite>();
+		Assert.Equal(0.25f, bar.fillAmount);
+		Prop(cars[4], Weapons.WeaponType.Rocket).begin();
+		Assert.Equal(0, victim.life);
+		Assert.Equal(Vector3.zero, cars[0].rigidbody.velocity);
+		Message kill = rec.Last(25);
+		Assert.Equal(0, kill.value1);
+		Assert.Same(victim, kill.obj1);
+		Assert.Equal("Rocket", kill.str1);
+		Assert.Equal(GameCarFightData.KillScore, rec.Last(5).value1);
+		Assert.Equal(GameCarFightData.KillScore, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Assert.Equal(1, GameData.getKillCount());
+		Assert.Equal(1, LevelTaskData.CrashAnyCarNum);
+		Assert.Equal(1, LevelTaskData.CrashCarNumViaRocket);
+		Assert.Equal(1, LevelTaskData.CrashCarNumViaProps);
+		Assert.Equal(0, LevelTaskData.CrashSpecificCarNum);
+		// invincibility holds off hits for its while
+		Prop(cars[4], Weapons.WeaponType.Invincible).begin();
+		Of<GameCarFightData>(cars[1]).hit(player, Weapons.WeaponType.Bomb, 50);
+		Assert.Equal(100, player.life);
+		Engine.Run(Invincible.Duration + 0.1f);
+		Of<GameCarFightData>(cars[1]).hit(player, Weapons.WeaponType.Bomb, 50);
+		Assert.Equal(70, player.life);
+		rec.remove();
+	}
+
+	[Fact]
+	public void ACarTakesTheCrownCarriesItAndScoresAtTheDestination() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(1, true);
+		Recorder rec = new Recorder();
+		Engine.Run(4.1f);
+		Assert.True(KingCup.KingCupExits);
+		KingCup cup = KingCup.INSTANCE;
+		Place(cars[4], cup.GetTriggerTransform().position);
+		Engine.Step();
+		Assert.Same(cars[4], cup.getOwner());
+		Assert.Equal(400, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Assert.Equal(1, LevelTaskData.SeizeKingCupTimes);
+		Place(cars[4], new Vector3(-45, 4, 80));
+		Engine.Step();
+		Assert.Equal(cars[4].transform.position + new Vector3(0, 3, 0), cup.GetTriggerTransform().position);
+		Place(cars[4], cup.getKingCupInfo().mDestination);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(2400, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Assert.Equal(1, LevelTaskData.CompleteKingCupTimes);
+		Assert.NotNull(rec.Last(22));
+		Assert.Null(cup.getOwner());
+		Assert.False(cup.trigger.active);
+		rec.remove();
+	}
+
+	[Fact]
+	public void TheHoldersCrownCannotBeTouchedAwayAndDropsToTheGroundWhenItDies() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(1, true);
+		Engine.Run(4.1f);
+		KingCup cup = KingCup.INSTANCE;
+		cars[0].SetActiveRecursively(true);
+		Place(cars[0], cup.GetTriggerTransform().position);
+		Engine.Step();
+		Place(cars[4], cars[0].transform.position);
+		Engine.Step();
+		Assert.Same(cars[0], cup.getOwner());
+		Assert.Equal(0, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[0]), Weapons.WeaponType.Rocket, 1000);
+		Assert.Null(cup.getOwner());
+		Assert.Equal(1, LevelTaskData.CrashKingCupOwerTimes);
+		Assert.Equal(0, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		RaycastHit ground;
+		Assert.True(Physics.Raycast(cars[0].transform.position, Vector3.down, out ground, 1000, 1 << GlobalManager.getSceneLayer()));
+		Assert.Equal(ground.point.y + 0.3f, cup.GetTriggerTransform().position.y, 3);
+	}
+
+	[Fact]
+	public void PoisonedWaterDestroysACarAndCarsOutsideTheHeightBandGoBackToTheirStart() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		Recorder rec = new Recorder();
+		GameObject pool = new GameObject("Water");
+		pool.active = false;
+		pool.transform.position = new Vector3(0, -15, 0);
+		PoisonedWater water = pool.AddComponent<PoisonedWater>();
+		water.carsSetup = GameHost.game.GetComponent<AICarsSetup>();
+		water.carCameras = pool.AddComponent<CarCameras>();
+		pool.active = true;
+		// the player 8.8 above the water, still inside the arena's band; the AI cars far higher
+		Place(cars[4], new Vector3(0, -6.2f, 0));
+		Vector3 start = cars[1].transform.position;
+		Place(cars[1], new Vector3(0, Scene.LowestY[0] - 1, 0));
+		Engine.Step();
+		Assert.Equal(0, Of<GameCarFightData>(cars[4]).life);
+		Assert.Equal(-1, rec.Last(25).value1);
+		Assert.Null(rec.Last(5));
+		Assert.Equal(1, GameData.getDeadCount());
+		Assert.True(water.carCameras.fixedView);
+		Assert.Equal(start, cars[1].transform.position);
+		Assert.Equal(80, Of<GameCarFightData>(cars[1]).life);
+		rec.remove();
+	}
+
+	[Fact]
+	public void ThePlayersCarIsHeldByTheCountdownThenDrivesTurnsAndKeepsTheSpeedLimit() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		GameObject car = cars[4];
+		Vector3 start = car.transform.position;
+		Input.SetAxis("Throttle", 1);
+		Engine.Run(3);
+		Assert.Equal(start, car.transform.position);
+		Engine.Run(2);
+		Vector3 moved = car.transform.position - start;
+		Assert.True(moved.magnitude > 1);
+		Vector3 forward = car.transform.forward;
+		Assert.True(Vector2.Angle(new Vector2(moved.x, moved.z), new Vector2(forward.x, forward.z)) < 2);
+		Input.SetAxis("Horizontal", 1);
+		Engine.Run(0.5f);
+		Vector3 turned = car.transform.forward;
+		Assert.True(Vector2.Angle(new Vector2(turned.x, turned.z), new Vector2(forward.x, forward.z)) > 5);
+		Input.SetAxis("Horizontal", 0);
+		// with the speed limit on, the throttle is cut above 3 m/s
+		MobileCarController.ControllCarSpeed = true;
+		car.rigidbody.velocity = Vector3.zero;
+		Engine.Run(3);
+		Assert.InRange(car.rigidbody.velocity.magnitude, 2.5f, 3.2f);
+		// coasting, the drag takes more than rolling alone
+		MobileCarController.ControllCarSpeed = false;
+		Input.SetAxis("Throttle", 0);
+		car.rigidbody.velocity = car.transform.forward * 30;
+		Engine.Run(1);
+		Assert.True(car.rigidbody.velocity.magnitude < 29 - 0.2f);
+	}
+
+	[Fact]
+	public void InTheRaceACarPassingThePathsPointsInTurnScoresALap() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(2);
+		Recorder rec = new Recorder();
+		Vector3[] path = Scene.getScenePatrol(0, 0);
+		Place(cars[4], path[0]);
+		Engine.Run(4.1f);
+		for (int i = 1; i <= path.Length; i++) {
+			Assert.Null(rec.Last(5));
+			Place(cars[4], path[i % path.Length]);
+			Engine.Step();
+		}
+		Assert.Equal(CarInfos.getPlayerDriverName(), rec.Last(5).str1);
+		Assert.Equal(1, rec.Last(5).value1);
+		rec.remove();
+	}
+
+	[Fact]
+	public void ADeadCarTakesNoDamageAndPicksUpNothing() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0);
+		Recorder rec = new Recorder();
+		GameCarFightData victim = Of<GameCarFightData>(cars[0]);
+		Of<GameCarFightData>(cars[4]).hit(victim, Weapons.WeaponType.Rocket, 1000);
+		Of<GameCarFightData>(cars[4]).hit(victim, Weapons.WeaponType.Rocket, 1000);
+		Assert.Single(rec.got.FindAll(m => m.what == 25));
+		Assert.Equal(1, GameData.getKillCount());
+		Place(cars[0], new Vector3(600, 0, 0));
+		GameObject pickup = Pools.obtain(PrefabSources.GetSceneWeaponRocket());
+		pickup.transform.position = cars[0].transform.position;
+		Engine.Step();
+		Assert.Equal(Weapons.WeaponType.None, Of<Weapons>(cars[0]).getWeaponType());
+		Assert.True(pickup.active);
+		rec.remove();
+	}
+
+	[Fact]
+	public void AFullPickupSlotIsSkippedUntilItsPickupIsTaken() {
+		Engine.Reset();
+		GlobalManager.setUnitySceneIndex(0);
+		GlobalManager.setLevelNo(1);
+		WeaponGenerationStrategy strategy = new WeaponGenerationStrategy(new GameObject("Pickups"), 2);
+		for (int i = 0; i != strategy.getMaxWeapons(); i++) {
+			strategy.generateWeapon(i);
+		}
+		Assert.Equal(-1, strategy.randomPositionIndex(1));
+		strategy.updateAllVisibleWeapons(-1);
+		Transform first = strategy.getContainer()[0];
+		strategy.generateWeapon(0);
+		strategy.updateAllVisibleWeapons(-1);
+		Assert.Equal(strategy.getMaxWeapons(), strategy.getContainer().Count);
+		Assert.Same(first, strategy.getContainer()[0]);
+		first.GetComponent<SceneWeapon>().reset();
+		Assert.True(strategy.updateAllVisibleWeapons(0));
+		Assert.Equal(0, strategy.randomPositionIndex(1));
+	}
+}
