@@ -11,6 +11,7 @@ public static class GameHost {
 
 	public static GameObject loading;
 	public static GameObject game;
+	public static PoisonedWater water;
 
 	public static void Install() {
 		Engine.SceneLoader = Load;
@@ -60,11 +61,11 @@ public static class GameHost {
 		setup.settingMenu = settings;
 		setup.namesParent = names;
 
-		GameObject water = Inactive("PoisonedWater");
-		water.transform.position = new Vector3(0, low - 12, 0);
-		PoisonedWater poisonedWater = water.AddComponent<PoisonedWater>();
-		poisonedWater.carsSetup = setup;
-		poisonedWater.carCameras = carCameras;
+		// The water's reach (9 units) ends just above the arena's lowest height.
+		water = Inactive("PoisonedWater").AddComponent<PoisonedWater>();
+		water.transform.position = new Vector3(0, Scene.LowestY[arena] - 8.5f, 0);
+		water.carsSetup = setup;
+		water.carCameras = carCameras;
 
 		GameObject hud = Inactive("HUD");
 		RankSetup rank = hud.AddComponent<RankSetup>();
@@ -84,7 +85,7 @@ public static class GameHost {
 		killDisplay.killLogo.gameObject.active = false;
 
 		game.active = true;
-		water.active = true;
+		water.gameObject.active = true;
 		hud.active = true;
 		kills.active = true;
 	}

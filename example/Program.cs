@@ -15,6 +15,10 @@ public static class Program {
 			Console.Error.WriteLine("usage: MODE(0-3) ARENA(0-4) SECONDS");
 			return 2;
 		}
+		if (mode == 1 && Scene.getKingCupPosition(arena).Length == 0) {
+			Console.Error.WriteLine("arena " + arena + " has no crown points: no crown mode there");
+			return 2;
+		}
 		GameHost.Install();
 		GlobalManager.setModeIndex(mode);
 		GlobalManager.setUnitySceneIndex(arena);

@@ -44,10 +44,6 @@ public class GameCarFightData : MonoBehaviour {
 		mInvincibleTime = seconds;
 	}
 
-	public bool isInvincible() {
-		return mInvincibleTime > 0;
-	}
-
 	// A hit this car deals, scaled by its attack factor.
 	public void hit(GameCarFightData target, Weapons.WeaponType weaponType, float damage) {
 		target.suffer(this, weaponType, "CarBody", damage, mAttack);
@@ -60,7 +56,7 @@ public class GameCarFightData : MonoBehaviour {
 	}
 
 	public void suffer(GameCarFightData attacker, Weapons.WeaponType weaponType, string part, float damage, float ratio) {
-		if (life <= 0 || isInvincible()) {
+		if (life <= 0 || mInvincibleTime > 0) {
 			return;
 		}
 		life -= (int)System.Math.Round(damage * ratio);

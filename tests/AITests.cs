@@ -39,6 +39,10 @@ public class AITests {
 		}
 	}
 
+	static bool Armed(GameObject car) {
+		return car.GetComponent<Weapons>().getWeaponType() != Weapons.WeaponType.None;
+	}
+
 	static void Hit(GameObject car, GameObject attacker, float delay = 0) {
 		AICarMessageDispatcher.getInstance().dispatchMessage(delay, attacker.GetComponent<GameCarFightData>().driverNo,
 			car.GetComponent<GameCarFightData>().driverNo, MessageType.BeAttacked, attacker);
@@ -60,7 +64,11 @@ public class AITests {
 	public void CombatCarsPatrolThenHuntAndRamRivals() {
 		List<GameObject> cars = Arena(0);
 		Vector3 start = cars[0].transform.position;
-		HashSet<Type> seen = Watch(cars, 40);
+		// level 1's cars start unarmed: they take pickups on their loops before they hunt
+		Assert.False(cars.Exists(Armed));
+		HashSet<Type> seen = Watch(cars, 20, () => cars.Exists(Armed));
+		Assert.Equal(new HashSet<Type> { typeof(StatePatrol) }, seen);
+		seen = Watch(cars, 40);
 		Assert.Contains(typeof(StatePatrol), seen);
 		Assert.Contains(typeof(StateAttackOnRoad), seen);
 		Assert.Contains(typeof(StateAttack), seen);
@@ -87,6 +95,7 @@ public class AITests {
 				Assert.True(State(car) is StateKingCupOnRoad || State(car) is StateKingCupPickup || State(car) is StateBack);
 			}
 		}
+		Assert.Contains(typeof(StateKingCupDrop), Watch(new List<GameObject> { holder }, 60, () => KingCup.INSTANCE.getOwner() == null));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -127,6 +136,23 @@ public class AITests {
 		astar.getAStarPath(route);
 		route.reverse();
 		Assert.Equal(new[] { 4, 1, 2, 0 }, route.getValue()[..route.Length]);
+	}
+
+	[Fact]
+	public void EveryArenaGraphJoinsItsStartToItsEnd() {
+		UnityEngine.Engine.Reset();
+		for (int scene = 0; scene < 5; scene++) {
+			Vector2[] p = Scene.getSceneAStar(scene);
+			AStar astar = new AStar(p.Length);
+			foreach (Vector2i e in Scene.getSceneAStarEdge(scene)) {
+				astar.addEdge(e.x, p[e.x].x, p[e.x].y, e.y, p[e.y].x, p[e.y].y);
+			}
+			astar.setEndPointIndx(0);
+			astar.setStartPointIndex(p.Length - 1);
+			DoodleIntArray route = new DoodleIntArray(2);
+			astar.getAStarPath(route);
+			Assert.Equal(p.Length - 1, route.getValue()[route.Length - 1]);
+		}
 	}
 
 	[Fact]

@@ -69,6 +69,7 @@ public class ArenaTests {
 		Engine.Reset();
 		List<GameObject> cars = Arena(0, true);
 		Assert.True(cars[0].active);
+		Assert.Equal(28, cars[0].transform.position.x, 3);
 		Assert.False(cars[1].active || cars[2].active || cars[3].active);
 		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[0]), Weapons.WeaponType.Rocket, 1000);
 		Assert.True(cars[1].active && cars[2].active && cars[3].active);
@@ -212,17 +213,11 @@ public class ArenaTests {
 		Engine.Reset();
 		List<GameObject> cars = Arena(0);
 		Recorder rec = new Recorder();
-		GameObject pool = new GameObject("Water");
-		pool.active = false;
-		pool.transform.position = new Vector3(0, -15, 0);
-		PoisonedWater water = pool.AddComponent<PoisonedWater>();
-		water.carsSetup = GameHost.game.GetComponent<AICarsSetup>();
-		water.carCameras = pool.AddComponent<CarCameras>();
-		pool.active = true;
-		// the player 8.8 above the water, still inside the arena's band; the AI cars far higher
+		PoisonedWater water = GameHost.water;
+		// the player 8.8 above the arena's water, still inside its height band
 		Place(cars[4], new Vector3(0, -6.2f, 0));
 		Vector3 start = cars[1].transform.position;
-		Place(cars[1], new Vector3(0, Scene.LowestY[0] - 1, 0));
+		Place(cars[1], new Vector3(0, Scene.HighestY[0] + 1, 0));
 		Engine.Step();
 		Assert.Equal(0, Of<GameCarFightData>(cars[4]).life);
 		Assert.Equal(-1, rec.Last(25).value1);

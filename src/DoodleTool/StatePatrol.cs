@@ -1,8 +1,8 @@
 using UnityEngine;
 namespace DoodleTool
 {
-// Drives the patrol loop from the point nearest the car, slowing before sharp turns; unarmed it
-// first takes a pickup close by, and it turns on a living rival within attack range.
+// Drives the patrol loop from the point nearest the car, slowing before sharp turns; unarmed it takes
+// a pickup close by, armed it turns on a living rival within attack range.
 public class StatePatrol : CarState {
 	public Vector3[] path;
 	public float[] pathAngles;
@@ -29,7 +29,8 @@ public class StatePatrol : CarState {
 	}
 
 	public override void excute(CarStateMachine_Mode1 stateMachine) {
-		Transform rival = findRival();
+		bool armed = hasWeapon();
+		Transform rival = armed ? findRival() : null;
 		if (rival != null) {
 			attackOnRoad.target = rival;
 			stateMachine.changeState(attackOnRoad);
@@ -42,7 +43,7 @@ public class StatePatrol : CarState {
 			relative = toLocal(path[mIndex]);
 		}
 		bool sharpTurnAhead = pathAngles[mIndex] > 45 && relative.magnitude < 25;
-		Transform weapon = hasWeapon() ? null : transform.GetComponent<AISceneWeaponsController>().findTargetWeapon();
+		Transform weapon = armed ? null : transform.GetComponent<AISceneWeaponsController>().findTargetWeapon();
 		if (weapon != null) {
 			relative = toLocal(weapon.position);
 			sharpTurnAhead = false;
