@@ -42,10 +42,11 @@ public static class Program {
 			}
 		}
 		Console.WriteLine("scores:");
-		foreach (var score in GameData.getAllScoreNumber()) {
-			Console.WriteLine("  " + score.Key + " " + score.Value);
+		foreach (GameObject car in GameHost.Cars()) {
+			string name = CarInfos.getAICarDriverName(car.GetComponent<GameCarFightData>().driverNo);
+			Console.WriteLine("  " + name + " " + GameData.getScoreNumber(name));
 		}
-		Console.WriteLine("player rank: " + GameData.getPlayerRank() + " of " + GameData.getAllScoreNumber().Count);
+		Console.WriteLine("player kills: " + GameData.getKillCount() + ", rank: " + GameData.getPlayerRank() + " of " + GameHost.Cars().Count);
 		return 0;
 	}
 }

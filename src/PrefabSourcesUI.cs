@@ -11,7 +11,7 @@ public partial class PrefabSources {
 
 	public static GameObject GetUIPropName() {
 		if (!mUIPropName) {
-			mUIPropName = uiPrefab("PropName");
+			mUIPropName = create("PropName", null);
 			mUIPropName.AddComponent<UILabel>();
 		}
 		return mUIPropName;
@@ -19,7 +19,7 @@ public partial class PrefabSources {
 
 	public static GameObject GetUIPropLock() {
 		if (!mUIPropLock) {
-			mUIPropLock = uiPrefab("PropLock");
+			mUIPropLock = create("PropLock", null);
 			mUIPropLock.AddComponent<UISprite>().spriteName = "lock";
 		}
 		return mUIPropLock;
@@ -41,7 +41,7 @@ public partial class PrefabSources {
 
 	public static GameObject GetUIMoreGameHint() {
 		if (!mUIMoreGameHint) {
-			mUIMoreGameHint = uiPrefab("MoreGameHint");
+			mUIMoreGameHint = create("MoreGameHint", null);
 			mUIMoreGameHint.AddComponent<UISprite>().spriteName = "more_game_hint";
 			mUIMoreGameHint.AddComponent<UIAnchor>();
 		}
@@ -50,12 +50,12 @@ public partial class PrefabSources {
 
 	public static GameObject GetUIShop() {
 		if (!mUIShop) {
-			mUIShop = uiPrefab("Shop");
+			mUIShop = create("Shop", null);
 			mUIShop.AddComponent<UISprite>();
 			mUIShop.AddComponent<DoodleScreen>();
 			ShopScreen shop = mUIShop.AddComponent<ShopScreen>();
-			GameObject coinTag = uiNode(mUIShop, "CoinTag");
-			GameObject gemTag = uiNode(mUIShop, "GemTag");
+			GameObject coinTag = create("CoinTag", mUIShop);
+			GameObject gemTag = create("GemTag", mUIShop);
 			shop.coinTagGemCost = uiLabels(coinTag, "Cost");
 			shop.coinTagPurchase = uiLabels(coinTag, "Coin");
 			shop.gemTagMoneyCost = uiLabels(gemTag, "Cost");
@@ -72,7 +72,7 @@ public partial class PrefabSources {
 	// The coin widget's button buys with coins; the gem widget, which also shows the coin price and
 	// unlock level, has a gem button and a coin button.
 	private static GameObject uiBuyNow(string name, bool gem) {
-		GameObject go = uiPrefab(name);
+		GameObject go = create(name, null);
 		CoinPrice price = go.AddComponent<CoinPrice>();
 		price.price = uiChild<UILabel>(go, "Price");
 		go.AddComponent<PropCoinPurchase>();
@@ -94,19 +94,7 @@ public partial class PrefabSources {
 		return labels;
 	}
 
-	private static GameObject uiPrefab(string name) {
-		GameObject go = new GameObject(name);
-		go.active = false;
-		return go;
-	}
-
-	private static GameObject uiNode(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	private static T uiChild<T>(GameObject parent, string name) where T : Component {
-		return uiNode(parent, name).AddComponent<T>();
+		return create(name, parent).AddComponent<T>();
 	}
 }

@@ -6,8 +6,11 @@ public class StateKingCupDrop : CarState {
 	public KingCupInfo info;
 
 	public override void excute(CarStateMachine_Mode1 stateMachine) {
-		Vector3 destination = info.mDestination;
-		Vector3 relative = transform.InverseTransformPoint(destination.x, transform.position.y, destination.z);
+		driveOnto(stateMachine, info.mDestination);
+	}
+
+	protected void driveOnto(CarStateMachine_Mode1 stateMachine, Vector3 position) {
+		Vector3 relative = transform.InverseTransformPoint(position.x, transform.position.y, position.z);
 		mThrottleInput = 1;
 		mBrakeInput = 0;
 		// just passed it: it drives on first to get room to turn back
