@@ -116,7 +116,7 @@ public class WeaponGenerationStrategy {
 		int all = mWeapons.Length/ seg;
 		mTmp.Clear();
 		for (int i = 0; i != all; i++) {
-			if (!mHasWeapon[i * seg]) {
+			if (!mHasWeapon[i * seg] || !mWeapons[i * seg].active) {
 				mTmp.Add(i);
 			}			
 		}

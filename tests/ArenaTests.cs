@@ -318,4 +318,22 @@ public class ArenaTests {
 		Assert.True(strategy.updateAllVisibleWeapons(0));
 		Assert.Equal(0, strategy.randomPositionIndex(1));
 	}
+
+	[Fact]
+	public void APickupTakenWhileEverySlotIsFullIsMadeAgain() {
+		Engine.Reset();
+		GlobalManager.setUnitySceneIndex(0);
+		GlobalManager.setLevelNo(1);
+		WeaponGenerationStrategy strategy = new WeaponGenerationStrategy(new GameObject("Pickups"), 2);
+		for (int i = 0; i != strategy.getMaxWeapons(); i++) {
+			strategy.generateWeapon(i);
+		}
+		strategy.updateAllVisibleWeapons(-1);
+		strategy.getContainer()[0].GetComponent<SceneWeapon>().reset();
+		// the first tick frees the taken slot, the next fills it
+		strategy.update(2);
+		strategy.update(2);
+		strategy.updateAllVisibleWeapons(-1);
+		Assert.Equal(strategy.getMaxWeapons(), strategy.getContainer().Count);
+	}
 }
