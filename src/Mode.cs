@@ -57,7 +57,7 @@ public class Mode : MonoBehaviour {
 			if (mData[i].life <= 0) {
 				continue;
 			}
-			int nearest = nearestPoint(mCars[i].position);
+			int nearest = StatePatrol.nearestPoint(mPath, mCars[i].position);
 			if (mNextPoint[i] < 0) {
 				mNextPoint[i] = (nearest + 1) % length;
 			} else if (nearest == mNextPoint[i]) {
@@ -72,18 +72,5 @@ public class Mode : MonoBehaviour {
 				}
 			}
 		}
-	}
-
-	private int nearestPoint(Vector3 position) {
-		int index = 0;
-		float min = float.MaxValue;
-		for (int i = 0; i != mPath.Length; i++) {
-			float d = DoodleMath.DistanceSquare(position.x, position.z, mPath[i].x, mPath[i].z);
-			if (d < min) {
-				min = d;
-				index = i;
-			}
-		}
-		return index;
 	}
 }

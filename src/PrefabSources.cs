@@ -35,7 +35,7 @@ public partial class PrefabSources {
 			car.AddComponent<SoundController>();
 			car.AddComponent<AxisCarController>();
 			car.AddComponent<AerodynamicResistance>();
-			create("Body", car).AddComponent<BoxCollider>().size = new Vector3(2, 40, 4);
+			create("Body", car).AddComponent<BoxCollider>().size = new Vector3(2, 100, 4);
 			sCars[carType - 1] = car;
 		}
 		return car;

@@ -163,12 +163,14 @@ public class AITests {
 		Assert.IsType<StateAttack>(State(cars[0]));
 		Assert.Same(cars[1].transform, State(cars[0]).target);
 		Assert.IsType<StatePatrol>(State(cars[1]));
-		AICarMessageDispatcher.getInstance().dispatchMessage(1, -1, AICarMessageDispatcher.ALLENTITY, MessageType.BeAttacked, cars[3]);
+		Hit(cars[2], cars[3], 1);
 		Engine.Run(0.9f);
 		Assert.IsType<StatePatrol>(State(cars[2]));
 		Engine.Run(0.2f);
 		Assert.IsType<StateAttack>(State(cars[2]));
 		Assert.Same(cars[3].transform, State(cars[2]).target);
+		Assert.IsType<StatePatrol>(State(cars[1]));
+		Assert.Empty(Engine.Exceptions);
 		cars[2].GetComponent<GameCarFightData>().life = 40;
 		Hit(cars[2], cars[1]);
 		Assert.IsType<StatePatrol>(State(cars[2]));

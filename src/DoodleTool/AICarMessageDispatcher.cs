@@ -82,15 +82,8 @@ public class AICarMessageDispatcher
                     return false;
                 }
 
-                if (telegram.receiver == ALLENTITY)
-                {
-                    dischargeAll(telegram);
-                }
-                else
-                {
-                    AICarController r = AICarManager.getInstance().getEntityFromId(telegram.receiver);
-                    discharge(r, telegram);
-                }
+                // Receivers are driver numbers, as the senders give them; each car's state keeps only its own.
+                dischargeAll(telegram);
 
                 return true;
             }
