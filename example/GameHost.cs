@@ -12,13 +12,16 @@ public static class GameHost {
 	public static GameObject loading;
 	public static GameObject game;
 	public static PoisonedWater water;
+	public static ScreenManager garage;
 
 	public static void Install() {
 		Engine.SceneLoader = Load;
 	}
 
 	public static void Load(int index) {
-		if (index == LoadingScene) {
+		if (index == Scene.GarageSceneIndex) {
+			BuildGarage();
+		} else if (index == LoadingScene) {
 			BuildLoadingScene();
 		} else if (index >= 1 && index <= 5) {
 			BuildArena();
@@ -32,6 +35,44 @@ public static class GameHost {
 		switcher.s1 = Child(loading, "s1");
 		switcher.s2 = Child(loading, "s2");
 		loading.active = true;
+	}
+
+	// The main screen shown; the prop screen (its dialogs, one item a prop) hidden; the shop made on first use.
+	public static void BuildGarage() {
+		GameObject root = Inactive("UIRoot");
+		garage = root.AddComponent<ScreenManager>();
+		root.AddComponent<MainUIController>().screenManager = garage;
+		garage.mainScreen = Child(root, "Main");
+		garage.mainScreen.AddComponent<DoodleScreen>();
+		ShopButton(garage.mainScreen, ShopSender.ShopType.Coin, ButtonClickMsg.ButtonType.Shop_ShowTagGold);
+		GameObject prop = garage.propScreen = Child(root, "Prop");
+		PropScreen screen = prop.AddComponent<PropScreen>();
+		PurchaseDialog purchase = Child(prop, "Purchase").AddComponent<PurchaseDialog>();
+		purchase.currencyType = Child(purchase.gameObject, "Currency").AddComponent<UISprite>();
+		purchase.price = Label(purchase.gameObject, "Price");
+		RewardVideoDialog video = Child(prop, "Video").AddComponent<RewardVideoDialog>();
+		video.rewardType = Child(video.gameObject, "Type").AddComponent<UISprite>();
+		video.rewardNumber = Label(video.gameObject, "Number");
+		screen.purchaseDialog = purchase.gameObject;
+		screen.notEnoughGemDialog = Child(prop, "NoGem");
+		screen.notEnoughCoinDialog = Child(prop, "NoCoin");
+		screen.unlockLevelDialog = Child(prop, "Level");
+		screen.videoReward = video.gameObject;
+		prop.AddComponent<DoodleScreen>().dialogs = new GameObject[] { screen.purchaseDialog, screen.notEnoughGemDialog,
+			screen.notEnoughCoinDialog, screen.unlockLevelDialog, screen.videoReward };
+		for (int type = 1; type <= 14; type++) {
+			GameObject item = Child(prop, "Prop" + type);
+			MainSelectCar select = item.AddComponent<MainSelectCar>();
+			select.propType = type;
+			item.AddComponent<PropProperty>().mainSelectCar = select;
+		}
+		ShopButton(prop, ShopSender.ShopType.Gem, ButtonClickMsg.ButtonType.Shop_ShowTagGem);
+		GuideController guide = Child(root, "Guide").AddComponent<GuideController>();
+		guide.purchaseCarStep = Child(guide.gameObject, "Buy");
+		guide.addSpeedStep = Child(guide.gameObject, "Speed");
+		guide.addSpeedStep.active = false;
+		prop.active = false;
+		root.active = true;
 	}
 
 	public static void BuildArena() {
@@ -104,6 +145,12 @@ public static class GameHost {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
 		return go;
+	}
+
+	private static void ShopButton(GameObject screen, ShopSender.ShopType shop, ButtonClickMsg.ButtonType button) {
+		GameObject go = Child(screen, "Shop");
+		go.AddComponent<ShopSender>().shopType = shop;
+		go.AddComponent<UIMsgProcessor>().buttonType = button;
 	}
 
 	private static UILabel Label(GameObject parent, string name) {

@@ -23,16 +23,11 @@ public class LevelDataContainer {
 		new int[] { 1, 2, 3, 4, 5, 6 },
 	};
 
-	// Levels past the last row play the last row.
 	public static int[] getAICars(int level) {
-		return AICars[index(level)];
+		return AICars[level - 1];
 	}
 
 	public static int[] getLevelProps(int level) {
-		return LevelProps[index(level)];
-	}
-
-	private static int index(int level) {
-		return System.Math.Clamp(level, 1, AICars.Length) - 1;
+		return LevelProps[level - 1];
 	}
 }

@@ -9,20 +9,4 @@ public class TrackRocketLauncher : PropController {
 			hit(target.GetComponent<GameCarFightData>(), Damage);
 		}
 	}
-
-	// Homes on the nearest living rival.
-	public override void begin() {
-		Vector3 position = getCar().transform.position;
-		float nearest = float.MaxValue;
-		foreach (Transform other in getCar().GetComponent<GameCarFight>().getOtherCars()) {
-			float d = (other.position - position).sqrMagnitude;
-			if (other.GetComponent<GameCarFightData>().life > 0 && d < nearest) {
-				nearest = d;
-				target = other.rigidbody;
-			}
-		}
-		launch();
-		target = null;
-		gameObject.active = false;
-	}
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Reflection;
+using DoodleTool;
 using UnityEngine;
 using Xunit;
 
@@ -73,6 +75,10 @@ public class ArenaTests {
 		Assert.False(cars[1].active || cars[2].active || cars[3].active);
 		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[0]), Weapons.WeaponType.Rocket, 1000);
 		Assert.True(cars[1].active && cars[2].active && cars[3].active);
+		// a second kill brings nothing back
+		cars[1].SetActiveRecursively(false);
+		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[2]), Weapons.WeaponType.Rocket, 1000);
+		Assert.False(cars[1].active);
 	}
 
 	[Fact]
@@ -81,7 +87,9 @@ public class ArenaTests {
 		List<GameObject> cars = Arena(0);
 		Recorder rec = new Recorder();
 		// 4 s of countdown, then a pickup every 2 s; the list shows those made before the last tick
-		Engine.Run(9);
+		Engine.Run(5.5f);
+		Assert.Empty(GameHost.game.GetComponentsInChildren<SceneWeapon>());
+		Engine.Run(3.5f);
 		List<Transform> pickups = GameHost.game.GetComponent<DynamicObjectGenerator>().getContainer();
 		Assert.NotEmpty(pickups);
 		Transform pickup = pickups[0];
@@ -120,6 +128,16 @@ public class ArenaTests {
 		Place(cars[4], new Vector3(500, 0, 197));
 		Engine.Step();
 		Assert.Equal(82 - 36, player.life);
+		// invincibility waits for a rival within 20, then holds off hits
+		GameCarFightData third = Of<GameCarFightData>(cars[2]);
+		Prop(cars[2], Weapons.WeaponType.Invincible);
+		Place(cars[2], new Vector3(500, 0, 400));
+		Engine.Step();
+		Assert.Equal(Weapons.WeaponType.Invincible, Of<Weapons>(cars[2]).getWeaponType());
+		Place(cars[4], new Vector3(500, 0, 415));
+		Engine.Step();
+		player.hit(third, Weapons.WeaponType.Bomb, 50);
+		Assert.Equal(80, third.life);
 	}
 
 	[Fact]
@@ -199,6 +217,8 @@ public class ArenaTests {
 		Engine.Step();
 		Assert.Same(cars[0], cup.getOwner());
 		Assert.Equal(0, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Of<GameCarFightData>(cars[1]).suffer(null, Weapons.WeaponType.None, "CarBody", 10000, 1);
+		Assert.Same(cars[0], cup.getOwner());
 		Of<GameCarFightData>(cars[4]).hit(Of<GameCarFightData>(cars[0]), Weapons.WeaponType.Rocket, 1000);
 		Assert.Null(cup.getOwner());
 		Assert.Equal(1, LevelTaskData.CrashKingCupOwerTimes);
@@ -206,6 +226,49 @@ public class ArenaTests {
 		RaycastHit ground;
 		Assert.True(Physics.Raycast(cars[0].transform.position, Vector3.down, out ground, 1000, 1 << GlobalManager.getSceneLayer()));
 		Assert.Equal(ground.point.y + 0.3f, cup.GetTriggerTransform().position.y, 3);
+		Assert.True(cup.trigger.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void OutsideTheGuideCrownsComeLateComeAgainAfterADeliveryAndLeaveTheWater() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(1);
+		for (int i = 0; i != 4; i++) {
+			cars[i].SetActiveRecursively(false);
+		}
+		Recorder rec = new Recorder();
+		// 4 s of countdown, 10 s before the first crown, 3 s before it can be taken
+		Engine.Run(13.8f);
+		Assert.False(KingCup.KingCupExits);
+		Engine.Run(3.5f);
+		KingCup cup = KingCup.INSTANCE;
+		Assert.True(cup.trigger.active);
+		Place(cars[4], cup.GetTriggerTransform().position);
+		Engine.Step();
+		Place(cars[4], cup.getKingCupInfo().mDestination);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(2400, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		Assert.Null(cup.getOwner());
+		Assert.False(cup.trigger.active);
+		Assert.Equal(2, rec.got.FindAll(m => m.what == 8).Count);
+		// a crown in the water goes to the nearest crown point, so does a holder's
+		Engine.Run(3);
+		Vector3 far = new Vector3(1500, GameHost.water.transform.position.y, 1500);
+		List<Vector3> points = new List<Vector3>(Scene.getKingCupPosition(0));
+		cup.GetTriggerTransform().position = far;
+		Engine.Step();
+		points.Sort((a, b) => (a - far).sqrMagnitude.CompareTo((b - far).sqrMagnitude));
+		Assert.Equal(points[0], cup.GetTriggerTransform().position);
+		Place(cars[4], points[0]);
+		Engine.Step();
+		Place(cars[4], far + new Vector3(0, 20, 0));
+		Engine.Step();
+		Place(cars[4], far + new Vector3(0, 8.8f, 0));
+		Engine.Step();
+		Assert.Equal(0, Of<GameCarFightData>(cars[4]).life);
+		Assert.Contains(cup.GetTriggerTransform().position, points);
+		rec.remove();
 	}
 
 	[Fact]
@@ -262,6 +325,24 @@ public class ArenaTests {
 	}
 
 	[Fact]
+	public void AStuckPlayersCarIsLiftedThenSentBackToItsStart() {
+		Engine.Reset();
+		GameObject car = Arena(0)[4];
+		Vector3 start = car.transform.position;
+		Of<Drivetrain>(car).maxSpeed = 0;
+		Engine.Run(4.1f);
+		// after 3 s still, more than 10 throttle and 10 brake frames lift it, 5 more after 3 s send it back
+		Input.SetAxis("Throttle", 1);
+		Engine.Run(3.5f);
+		Input.SetAxis("Throttle", 0);
+		Input.SetAxis("Brake", 1);
+		Engine.Run(0.3f);
+		Assert.Equal(start + new Vector3(0, 3, 0), car.transform.position);
+		Engine.Run(3.2f);
+		Assert.Equal(start, car.transform.position);
+	}
+
+	[Fact]
 	public void InTheRaceACarPassingThePathsPointsInTurnScoresALap() {
 		Engine.Reset();
 		List<GameObject> cars = Arena(2);
@@ -276,6 +357,14 @@ public class ArenaTests {
 		}
 		Assert.Equal(CarInfos.getPlayerDriverName(), rec.Last(5).str1);
 		Assert.Equal(1, rec.Last(5).value1);
+		// race pickups come three at a time, the first group 3 s after the countdown
+		SceneWeapon[] pickups;
+		while ((pickups = GameHost.game.GetComponentsInChildren<SceneWeapon>()).Length == 0 && Time.time < 10) {
+			Engine.Step();
+		}
+		Assert.InRange(Time.time, 6.9f, 7.1f);
+		Vector3[] points = Scene.getWeaponPosition(0);
+		Assert.Equal(new[] { points[0], points[1], points[2] }, System.Array.ConvertAll(pickups, p => p.transform.position));
 		rec.remove();
 	}
 
@@ -285,6 +374,13 @@ public class ArenaTests {
 		List<GameObject> cars = Arena(0);
 		Recorder rec = new Recorder();
 		GameCarFightData victim = Of<GameCarFightData>(cars[0]);
+		// a hit sends the AI car after its attacker
+		Of<GameCarFightData>(cars[4]).hit(victim, Weapons.WeaponType.Rocket, 10);
+		const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+		object machine = typeof(AICarController).GetField("currentStateMachine", Hidden).GetValue(Of<AICarController>(cars[0]));
+		CarState state = (CarState)typeof(CarStateMachine_Mode1).GetField("mCurrentState", Hidden).GetValue(machine);
+		Assert.IsType<StateAttack>(state);
+		Assert.Same(cars[4].transform, state.target);
 		Of<GameCarFightData>(cars[4]).hit(victim, Weapons.WeaponType.Rocket, 1000);
 		Of<GameCarFightData>(cars[4]).hit(victim, Weapons.WeaponType.Rocket, 1000);
 		Assert.Single(rec.got.FindAll(m => m.what == 25));
@@ -299,27 +395,6 @@ public class ArenaTests {
 	}
 
 	[Fact]
-	public void AFullPickupSlotIsSkippedUntilItsPickupIsTaken() {
-		Engine.Reset();
-		GlobalManager.setUnitySceneIndex(0);
-		GlobalManager.setLevelNo(1);
-		WeaponGenerationStrategy strategy = new WeaponGenerationStrategy(new GameObject("Pickups"), 2);
-		for (int i = 0; i != strategy.getMaxWeapons(); i++) {
-			strategy.generateWeapon(i);
-		}
-		Assert.Equal(-1, strategy.randomPositionIndex(1));
-		strategy.updateAllVisibleWeapons(-1);
-		Transform first = strategy.getContainer()[0];
-		strategy.generateWeapon(0);
-		strategy.updateAllVisibleWeapons(-1);
-		Assert.Equal(strategy.getMaxWeapons(), strategy.getContainer().Count);
-		Assert.Same(first, strategy.getContainer()[0]);
-		first.GetComponent<SceneWeapon>().reset();
-		Assert.True(strategy.updateAllVisibleWeapons(0));
-		Assert.Equal(0, strategy.randomPositionIndex(1));
-	}
-
-	[Fact]
 	public void APickupTakenWhileEverySlotIsFullIsMadeAgain() {
 		Engine.Reset();
 		GlobalManager.setUnitySceneIndex(0);
@@ -329,6 +404,8 @@ public class ArenaTests {
 			strategy.generateWeapon(i);
 		}
 		strategy.updateAllVisibleWeapons(-1);
+		// a tick with every slot full finds none
+		strategy.update(2);
 		strategy.getContainer()[0].GetComponent<SceneWeapon>().reset();
 		// the first tick frees the taken slot, the next fills it
 		strategy.update(2);

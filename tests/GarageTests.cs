@@ -33,37 +33,13 @@ public class GarageTests {
 		return t == null ? null : t.gameObject;
 	}
 
-	// The garage as the scene holds it: the main screen shown, the prop screen (its dialogs and one
-	// prop widget) hidden, the shop made on first use.
-	static ScreenManager Garage(int propType) {
-		GameObject root = new GameObject("UIRoot");
-		root.active = false;
-		ScreenManager sm = root.AddComponent<ScreenManager>();
-		root.AddComponent<MainUIController>().screenManager = sm;
-		sm.mainScreen = Child(root, "Main");
-		sm.mainScreen.AddComponent<DoodleScreen>();
-		GameObject prop = sm.propScreen = Child(root, "Prop");
-		PropScreen ps = prop.AddComponent<PropScreen>();
-		PurchaseDialog pd = (ps.purchaseDialog = Child(prop, "Purchase")).AddComponent<PurchaseDialog>();
-		pd.currencyType = Child(pd.gameObject, "Currency").AddComponent<UISprite>();
-		pd.price = Child(pd.gameObject, "Price").AddComponent<UILabel>();
-		ps.notEnoughGemDialog = Child(prop, "NoGem");
-		ps.notEnoughCoinDialog = Child(prop, "NoCoin");
-		ps.unlockLevelDialog = Child(prop, "Level");
-		RewardVideoDialog rv = (ps.videoReward = Child(prop, "Video")).AddComponent<RewardVideoDialog>();
-		rv.rewardType = Child(rv.gameObject, "Type").AddComponent<UISprite>();
-		rv.rewardNumber = Child(rv.gameObject, "Number").AddComponent<UILabel>();
-		prop.AddComponent<DoodleScreen>().dialogs = new[] { pd.gameObject, ps.notEnoughGemDialog, ps.notEnoughCoinDialog, ps.unlockLevelDialog, rv.gameObject };
-		GameObject item = Child(prop, "Item");
-		MainSelectCar select = item.AddComponent<MainSelectCar>();
-		select.propType = propType;
-		item.AddComponent<PropProperty>().mainSelectCar = select;
-		prop.active = false;
-		root.active = true;
+	// The host's garage with the prop screen opened.
+	static ScreenManager Garage() {
+		GameHost.BuildGarage();
 		Engine.Step();
-		sm.showPropScreen();
+		GameHost.garage.showPropScreen();
 		Engine.Step();
-		return sm;
+		return GameHost.garage;
 	}
 
 	static PropScreen Screen(ScreenManager sm) { return sm.propScreen.GetComponent<PropScreen>(); }
@@ -72,7 +48,21 @@ public class GarageTests {
 	public void ScreensShowOneAtATimeAndTheBackKeyWalksBack() {
 		Engine.Reset();
 		Clean();
-		ScreenManager sm = Garage(1);
+		GameHost.Install();
+		SceneSwitcher.SwitchToGarage();
+		Engine.Run(0.1f);
+		ScreenManager sm = GameHost.garage;
+		Assert.True(sm.mainScreen.active);
+		Assert.False(sm.propScreen.active);
+		Find(sm, "Main/Shop").SendMessage("OnClick");
+		Engine.Step();
+		Assert.False(sm.mainScreen.active);
+		Assert.True(Find(sm.shopScreen.transform, "CoinTag").active);
+		Press();
+		Assert.False(sm.shopScreen.active);
+		Assert.True(sm.mainScreen.active);
+		sm.showPropScreen();
+		Engine.Step();
 		PropScreen ps = Screen(sm);
 		Assert.False(sm.mainScreen.active);
 		Assert.False(ps.purchaseDialog.active || ps.notEnoughCoinDialog.active || ps.videoReward.active);
@@ -85,10 +75,7 @@ public class GarageTests {
 		Assert.False(ps.notEnoughCoinDialog.active);
 		Assert.True(ps.gameObject.active);
 
-		GameObject shopButton = Child(ps.gameObject, "GemShop");
-		shopButton.AddComponent<ShopSender>().shopType = ShopSender.ShopType.Gem;
-		shopButton.AddComponent<UIMsgProcessor>().buttonType = ButtonClickMsg.ButtonType.Shop_ShowTagGem;
-		shopButton.SendMessage("OnClick");
+		Find(ps, "Shop").SendMessage("OnClick");
 		Engine.Step();
 		Assert.False(ps.gameObject.active);
 		Assert.True(Find(sm.shopScreen.transform, "GemTag").active);
@@ -109,11 +96,11 @@ public class GarageTests {
 		Engine.Reset();
 		Clean();
 		GlobalManager.addCoin(1000);
-		ScreenManager sm = Garage(2);
+		ScreenManager sm = Garage();
 		PropScreen ps = Screen(sm);
-		GameObject widget = Find(ps, "Item/PropBuyNowCoin(Clone)");
+		GameObject widget = Find(ps, "Prop2/PropBuyNowCoin(Clone)");
 		Assert.Equal("800", Find(widget.transform, "Price").GetComponent<UILabel>().text);
-		Assert.False(Find(ps, "Item/PropName(Clone)").active);
+		Assert.False(Find(ps, "Prop2/PropName(Clone)").active);
 		Recorder rec = new Recorder();
 		Find(widget.transform, "Button").SendMessage("OnClick");
 		Assert.True(ps.purchaseDialog.active);
@@ -135,11 +122,9 @@ public class GarageTests {
 		Clean();
 		GlobalManager.addCoin(3000);
 		GlobalManager.SetGuidePurchaseCarState(true);
-		PropScreen ps = Screen(Garage(1));
-		GuideController guide = new GameObject("Guide").AddComponent<GuideController>();
-		guide.purchaseCarStep = Child(guide.gameObject, "Buy");
-		guide.addSpeedStep = Child(guide.gameObject, "Speed");
-		guide.addSpeedStep.active = false;
+		ScreenManager sm = Garage();
+		PropScreen ps = Screen(sm);
+		GuideController guide = Find(sm, "Guide").GetComponent<GuideController>();
 		MainUIController.Start_CarIndex = 2;
 		ps.purchaseDialog.SetActiveRecursively(true);
 		ps.purchaseDialog.GetComponent<PurchaseDialog>().SetCost(PurchaseDialog.PurchaseType.PurchaseCarWithCoin, 2000);
@@ -161,7 +146,7 @@ public class GarageTests {
 		Clean();
 		GlobalManager.addCoin(300);
 		GlobalManager.addGem(7);
-		ScreenManager sm = Garage(1);
+		ScreenManager sm = Garage();
 		sm.showShopScreen(ShopSender.ShopType.Coin);
 		Engine.Step();
 		ShopScreen shop = sm.shopScreen.GetComponent<ShopScreen>();
@@ -170,8 +155,12 @@ public class GarageTests {
 		Assert.Equal("GEM 1400", shop.gemTagPurchase[5].text);
 		Assert.Equal("300", shop.coinLabel.text);
 		Assert.Equal("7", shop.gemLabel.text);
-		new GameObject("Billing").AddComponent<BillingManager>().onPurcaseSuccess(BillingManager.GOODS_ID[7]);
+		BillingManager billing = new GameObject("Billing").AddComponent<BillingManager>();
+		billing.onPurcaseSuccess(BillingManager.GOODS_ID[7]);
 		Assert.Equal("5800", shop.coinLabel.text);
+		Assert.Equal("7", shop.gemLabel.text);
+		billing.onPurcaseSuccess(BillingManager.GOODS_ID[0]);
+		Assert.Equal("27", shop.gemLabel.text);
 		Assert.True(Find(sm.shopScreen.transform, "CoinTag").active);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -227,15 +216,23 @@ public class GarageTests {
 	public void RewardedVideoGrantsItsRewardAndShowsIt() {
 		Engine.Reset();
 		Clean();
-		ScreenManager sm = Garage(1);
+		ScreenManager sm = Garage();
 		PropScreen ps = Screen(sm);
 		RewardVideo.screenType = RewardVideo.ScreenType.Purchase;
 		RewardVideo.rewardType = 2;
-		new GameObject("Billing").AddComponent<BillingManager>().onRewarded();
+		BillingManager billing = new GameObject("Billing").AddComponent<BillingManager>();
+		billing.onRewarded();
 		Assert.Equal(200, GlobalManager.getCoin());
 		Assert.True(ps.videoReward.active);
 		Assert.Equal("   x 200", ps.videoReward.GetComponent<RewardVideoDialog>().rewardNumber.text);
 		Press();
+		Assert.False(ps.videoReward.active);
+
+		// A video another screen asked for: its reward, but not this screen's dialog.
+		RewardVideo.screenType = RewardVideo.ScreenType.None;
+		RewardVideo.rewardType = 1;
+		billing.onRewarded();
+		Assert.Equal(2, GlobalManager.getGem());
 		Assert.False(ps.videoReward.active);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -281,7 +278,7 @@ public class GarageTests {
 		rate.SendMessage("OnClick");
 		Assert.Equal(3, AndroidUnityInteract.GetDailyBonusLoginsDay());
 		Application.Quit();
-		Assert.Equal(new[] { "internalFlurryButton(System.Int32[])", "internalMoreGames()", "internalDirectToMarket()",
+		Assert.Equal(new[] { "internalFlurryButton([25, 1])", "internalMoreGames()", "internalDirectToMarket()",
 			"getDailyBonusLoginsDay()", "internalExitGame()" }, AndroidJavaObject.Calls);
 		Engine.Step();
 		Assert.Null(Find(more, "MoreGameHint(Clone)"));
@@ -302,8 +299,19 @@ public class GarageTests {
 		Engine.Run(14.9f);
 		Assert.DoesNotContain("internalMoreGames()", AndroidJavaObject.Calls);
 		Engine.Run(0.2f);
-		Engine.Run(7);
+		Assert.Single(AndroidJavaObject.Calls.FindAll(c => c == "internalMoreGames()"));
+		Engine.Run(6.8f);
+		Assert.Single(AndroidJavaObject.Calls.FindAll(c => c == "internalMoreGames()"));
+		Engine.Run(0.4f);
 		Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c == "internalMoreGames()").Count);
+
+		// Ads: the activity is asked whether a video is loaded; the first commit skips it when showing.
+		AndroidJavaObject.SetAnswer("isVideoAdLoaded", true);
+		AndroidJavaObject.Calls.Clear();
+		Assert.True(AndroidUnityInteract.isVideoAdLoaded());
+		AndroidUnityInteract.showFeatureView(AndroidUnityInteract.FeatureViewPosType.LEFT);
+		AndroidUnityInteract.showVideoAd();
+		Assert.Equal(new[] { "isVideoAdLoaded()" }, AndroidJavaObject.Calls);
 
 		AndroidUnityInteract.isDebugMode = true;
 		AndroidJavaObject.Calls.Clear();
@@ -320,20 +328,21 @@ public class GarageTests {
 		Engine.Reset();
 		Clean();
 		GlobalManager.addCoin(100);
-		PropScreen ps = Screen(Garage(1));
-		Find(ps, "Item/PropBuyNowCoin(Clone)/Button").SendMessage("OnClick");
+		PropScreen ps = Screen(Garage());
+		Find(ps, "Prop1/PropBuyNowCoin(Clone)/Button").SendMessage("OnClick");
 		Assert.True(ps.notEnoughCoinDialog.active);
 		Assert.False(ps.purchaseDialog.active);
 		Assert.Equal(100, GlobalManager.getCoin());
 		Assert.False(GlobalManager.getPropState(1));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void PropLockedByLevelShowsItsLevelAndSellsOnlyForGems() {
 		Engine.Reset();
 		Clean();
-		PropScreen ps = Screen(Garage(3));
-		PropProperty prop = ps.GetComponentInChildren<PropProperty>();
+		PropScreen ps = Screen(Garage());
+		PropProperty prop = Find(ps, "Prop3").GetComponent<PropProperty>();
 		Assert.True(Find(prop, "PropLock(Clone)").active);
 		Assert.Equal("Level 2 Unclock", Find(prop, "PropName(Clone)").GetComponent<UILabel>().text);
 		prop.changeState();
@@ -368,5 +377,6 @@ public class GarageTests {
 		Assert.Empty(rec.got);
 		Assert.Equal(new[] { "internalStartBilling()" }, AndroidJavaObject.Calls);
 		Assert.Equal(0, GlobalManager.getGem() + GlobalManager.getCoin());
+		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -99,6 +99,8 @@ public class HudTests {
 		Assert.False(score);
 		Score(0, 7);
 		Assert.Equal(7, GameData.getScoreNumber(CarInfos.getPlayerDriverName()));
+		// the duel's handler writes no label
+		Assert.Equal("", score.text);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -220,44 +222,6 @@ public class HudTests {
 		Assert.True(display.blood.gameObject.active);
 		Assert.Equal("Duke destroyed You", settlement.text);
 		Assert.Equal("Rocco destroyed", display.otherKill[0].text);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void DeadCrownHolderDropsTheCrown() {
-		Reset(1, false);
-		KingCup crown = ((GameObject)UnityEngine.Object.Instantiate(PrefabSources.GetKingCupContainer())).GetComponent<KingCup>();
-		crown.setDestinatnion(new Vector3(100, 0, 100));
-		Engine.Step();
-		GameCarFightData holder = Car(2);
-		crown.Trigger(holder.GetComponentsInChildren<BoxCollider>()[0]);
-		Assert.Equal("Blaze", crown.GetOwnerName());
-		Car(1).suffer(holder, Weapons.WeaponType.Rocket, "CarBody", 10000, 1);
-		Assert.Equal("Blaze", crown.GetOwnerName());
-		holder.suffer(null, Weapons.WeaponType.None, "CarBody", 10000, 1);
-		Assert.Null(crown.GetOwnerName());
-		Assert.True(crown.trigger.GetComponent<BoxCollider>().enabled);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void GuideFirstKillBringsTheHiddenCarsBack() {
-		Reset(0, true);
-		GameHost.BuildArena();
-		UILabel settlement = Label(new GameObject("Settlement"));
-		settlement.gameObject.AddComponent<SettlementMessage>();
-		Engine.Step();
-		List<GameObject> cars = GameHost.Cars();
-		GameCarFightData player = GameHost.game.GetComponent<SettingsMenu>().selectedCar.GetComponent<GameCarFightData>();
-		Assert.False(cars[1].active);
-		cars[0].GetComponent<GameCarFightData>().suffer(player, Weapons.WeaponType.Rocket, "CarBody", 10000, 1);
-		Assert.Equal("You destroyed Hunter", settlement.text);
-		Assert.True(cars[1].active);
-		Assert.True(cars[3].active);
-		cars[1].SetActiveRecursively(false);
-		cars[2].GetComponent<GameCarFightData>().suffer(player, Weapons.WeaponType.Rocket, "CarBody", 10000, 1);
-		Assert.False(cars[1].active);
-		GlobalManager.SetGuideInGame(false);
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -12,11 +12,16 @@ namespace UnityEngine {
 		internal static void Reset() { Calls.Clear(); answers.Clear(); }
 
 		static object Record(string method, object[] args) {
-			string call = method + "(" + string.Join(", ", (IEnumerable<object>)(args ?? new object[0])) + ")";
+			string call = method + "(" + Format(args ?? new object[0]) + ")";
 			Calls.Add(call);
 			Debug.Log("Android call: " + call);
 			object v;
 			return answers.TryGetValue(method, out v) ? v : null;
+		}
+		static string Format(System.Collections.IEnumerable args) {
+			List<string> list = new List<string>();
+			foreach (object a in args) list.Add(a is System.Array ? "[" + Format((System.Array)a) + "]" : a + "");
+			return string.Join(", ", list);
 		}
 		static T As<T>(object v) { return v is T ? (T)v : default(T); }
 		public void Call(string methodName, params object[] args) { Record(methodName, args); }

@@ -98,6 +98,7 @@ namespace UnityEngine {
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) {
+			if (!live) return;
 			foreach (Component c in comps.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) Engine.Call((MonoBehaviour)c, methodName, value == null ? null : new object[] { value });
 		}
