@@ -104,10 +104,13 @@ public class AITests {
 		List<GameObject> cars = Arena(2);
 		Vector3[] loop = Scene.getScenePatrol(0, 0);
 		List<HashSet<int>> reached = cars.ConvertAll(car => new HashSet<int>());
+		bool braked = false;
 		for (int i = 0; i < 30 / Time.deltaTime; i++) {
 			Engine.Step();
 			for (int c = 0; c < cars.Count; c++) {
 				Assert.IsType<StateRacePatrol>(State(cars[c]));
+				// only a sharp turn ahead makes a patrolling car brake
+				braked |= State(cars[c]).mBrakeInput == 1;
 				Vector3 p = cars[c].transform.position;
 				int nearest = StatePatrol.nearestPoint(loop, p);
 				if (DoodleMath.DistanceSquare(p.x, p.z, loop[nearest].x, loop[nearest].z) < 15 * 15) {
@@ -118,6 +121,7 @@ public class AITests {
 		foreach (HashSet<int> points in reached) {
 			Assert.True(points.Count >= 3);
 		}
+		Assert.True(braked);
 		Assert.Empty(Engine.Exceptions);
 	}
 
