@@ -6,7 +6,6 @@ public class GlobalManager {
 	private static int mLevelNo = 1;
 	private static int mUnitySceneIndex = 0;
 	private static int mPlayerCarType = 1;
-	private static bool mSmallScreenDevice = false;
 	private static bool mGuideFirstGame = false;
 	private static bool mGuideInGame = false;
 	private static bool mGuideKingCup = false;
@@ -33,8 +32,8 @@ public class GlobalManager {
 		return LevelDataContainer.getAICars(mLevelNo)[0];
 	}
 
-	public static bool isSmallScreenDevice() { return mSmallScreenDevice; }
-	public static void setSmallScreenDevice(bool small) { mSmallScreenDevice = small; }
+	// The host is no small-screen device.
+	public static bool isSmallScreenDevice() { return false; }
 
 	public static int getSceneLayer() { return 8; }
 	public static int getWallLayer() { return 9; }

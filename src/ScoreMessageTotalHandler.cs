@@ -12,7 +12,7 @@ public class ScoreMessageTotalHandler : MessageHandler {
 		refresh();
 	}
 
-	public static string getRankWord(int rank) {
+	private static string getRankWord(int rank) {
 		if (rank % 100 < 11 || rank % 100 > 13) {
 			switch (rank % 10) {
 				case 1: return "st";

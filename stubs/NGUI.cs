@@ -4,10 +4,8 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour {
 	public Color color = Color.white;
 	public int depth;
-	public GameObject anchorTarget;
-	public int anchorLeft, anchorBottom, anchorRight, anchorTop;
+	// Layout is the renderer's work: nothing is laid out.
 	public void SetAnchor(GameObject go, int left, int bottom, int right, int top) {
-		anchorTarget = go; anchorLeft = left; anchorBottom = bottom; anchorRight = right; anchorTop = top;
 	}
 }
 

@@ -33,8 +33,6 @@ namespace UnityEngine {
 			// The activity is always there on a device.
 			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T);
 		}
-		public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
-		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject {

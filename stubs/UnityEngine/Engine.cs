@@ -37,7 +37,6 @@ namespace UnityEngine {
 
 		public static void Reset() {
 			for (int i = 0; i < 10 && objects.Count > 0; i++) Unload(true);
-			Application.loadedLevel = 0;
 			destroyQueue.Clear();
 			coroutines.Clear();
 			Exceptions.Clear();
@@ -196,17 +195,14 @@ namespace UnityEngine {
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction {
-		public bool isDone { get { return true; } }
 		public float progress { get { return 1; } }
 	}
 
 	public static class Time {
 		internal static double now, real;
 		public static float deltaTime { get { return 0.02f; } }
-		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float time { get { return (float)now; } }
 		public static float realtimeSinceStartup { get { return (float)real; } }
-		public static int frameCount { get { return Engine.frame; } }
 		internal static void Advance() { now += deltaTime; real += deltaTime; }
 		internal static void Reset() { now = real = 0; }
 	}
@@ -219,7 +215,6 @@ namespace UnityEngine {
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static void PressKey(KeyCode key) { pressed.Add(key); }
 		public static float GetAxisRaw(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxis(string name) { return GetAxisRaw(name); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		internal static void EndFrame() { down.Clear(); }
 		internal static void Reset() { axes.Clear(); pressed.Clear(); down.Clear(); }
@@ -236,16 +231,13 @@ namespace UnityEngine {
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
 
 	public static class Application {
-		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(int index) {
 			Engine.Unload(false);
-			loadedLevel = index;
 			if (Engine.SceneLoader != null) Engine.SceneLoader(index);
 		}
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation(); }
@@ -257,7 +249,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 

@@ -102,7 +102,6 @@ namespace UnityEngine {
 			foreach (Component c in comps.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) Engine.Call((MonoBehaviour)c, methodName, value == null ? null : new object[] { value });
 		}
-		public bool CompareTag(string t) { return tag == t; }
 	}
 
 	public class Component : Object {
@@ -122,7 +121,6 @@ namespace UnityEngine {
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 	}
 
 	public class Behaviour : Component {
@@ -133,7 +131,6 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		[NonSerialized] internal bool awoken, started, on;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -141,7 +138,7 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
@@ -169,7 +166,6 @@ namespace UnityEngine {
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		internal List<Transform> Subtree() {
 			List<Transform> list = new List<Transform> { this };
 			for (int i = 0; i < list.Count; i++) list.AddRange(list[i].children);
@@ -203,7 +199,6 @@ namespace UnityEngine {
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 
 		public Transform Find(string path) {
 			Transform t = this;

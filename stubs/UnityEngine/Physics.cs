@@ -3,19 +3,12 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1;
-		public bool isKinematic, useGravity = true;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode) {
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) force /= mass;
-			velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
-		}
+		// A force acts for one physics step.
+		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
 	}
 
 	public class Collider : Component {
@@ -57,7 +50,7 @@ namespace UnityEngine {
 		internal static void Step(float dt) {
 			foreach (GameObject go in Engine.objects.ToArray()) {
 				Rigidbody r = go.live ? go.GetComponent<Rigidbody>() : null;
-				if (r == null || r.isKinematic) continue;
+				if (r == null) continue;
 				go.transform.position += r.velocity * dt;
 				if (r.angularVelocity.sqrMagnitude > 0)
 					go.transform.rotation = Quaternion.AngleAxis(r.angularVelocity.magnitude * dt * Mathf.Rad2Deg, r.angularVelocity) * go.transform.rotation;
@@ -126,7 +119,6 @@ namespace UnityEngine {
 		public Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public Color color = Color.white;
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	}
 
 	public class Renderer : Component {
