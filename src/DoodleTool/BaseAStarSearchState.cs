@@ -93,6 +93,7 @@ public class BaseAStarSearchState :CarState {
         resetTimer += Time.deltaTime;
         if (resetTimer >= resetTime)
         {
+            mCurrentPathIndex = 0;
             setAStarPara();
             resetTimer = 0;
             resetTime= 2 + UnityEngine.Random.Range(1f,3f);
