@@ -12,10 +12,17 @@ public static class GameHost {
 	public static GameObject loading;
 	public static GameObject game;
 	public static PoisonedWater water;
+	public static PropUsageCondition weapon;
+	public static KillDisplay killDisplay;
 	public static ScreenManager garage;
 
+	// The game's first scene holds the Android bridge and billing; both keep themselves across scenes.
 	public static void Install() {
 		Engine.SceneLoader = Load;
+		if (BillingManager.instance == null) {
+			new GameObject("AndroidUnityInteract").AddComponent<AndroidUnityInteract>();
+			new GameObject("BillingManager").AddComponent<BillingManager>();
+		}
 	}
 
 	public static void Load(int index) {
@@ -45,6 +52,8 @@ public static class GameHost {
 		garage.mainScreen = Child(root, "Main");
 		garage.mainScreen.AddComponent<DoodleScreen>();
 		ShopButton(garage.mainScreen, ShopSender.ShopType.Coin, ButtonClickMsg.ButtonType.Shop_ShowTagGold);
+		PlatformButton(garage.mainScreen, "MoreGames", ButtonClickMsg.ButtonType.StartMoreGame);
+		PlatformButton(garage.mainScreen, "Rate", ButtonClickMsg.ButtonType.Rate);
 		GameObject prop = garage.propScreen = Child(root, "Prop");
 		PropScreen screen = prop.AddComponent<PropScreen>();
 		PurchaseDialog purchase = Child(prop, "Purchase").AddComponent<PurchaseDialog>();
@@ -118,17 +127,25 @@ public static class GameHost {
 		rank.playerKill = Label(hud, "Kill");
 		rank.rankBG = Child(hud, "RankBG").AddComponent<UISprite>();
 		GameObject kills = Inactive("Kills");
-		KillDisplay killDisplay = kills.AddComponent<KillDisplay>();
+		killDisplay = kills.AddComponent<KillDisplay>();
 		killDisplay.otherKill = new UILabel[] { Label(kills, "Kill1"), Label(kills, "Kill2"), Label(kills, "Kill3") };
 		killDisplay.blood = Child(kills, "Blood").AddComponent<UISprite>();
 		killDisplay.killLogo = Child(kills, "KillLogo").AddComponent<UISprite>();
 		killDisplay.blood.gameObject.active = false;
 		killDisplay.killLogo.gameObject.active = false;
 
+		// The weapon widget has its own root: in a duel RankSetup destroys the HUD's children.
+		weapon = Inactive("Weapon").AddComponent<PropUsageCondition>();
+		weapon.settingsMenu = settings;
+		WeaponController weaponController = weapon.gameObject.AddComponent<WeaponController>();
+		weaponController.icon = Child(weapon.gameObject, "Icon").AddComponent<UISprite>();
+		weaponController.icon.gameObject.active = false;
+
 		game.active = true;
 		water.gameObject.active = true;
 		hud.active = true;
 		kills.active = true;
+		weapon.gameObject.active = true;
 	}
 
 	public static List<GameObject> Cars() {
@@ -151,6 +168,10 @@ public static class GameHost {
 		GameObject go = Child(screen, "Shop");
 		go.AddComponent<ShopSender>().shopType = shop;
 		go.AddComponent<UIMsgProcessor>().buttonType = button;
+	}
+
+	private static void PlatformButton(GameObject screen, string name, ButtonClickMsg.ButtonType button) {
+		Child(screen, name).AddComponent<PlatformClickProcessor>().buttonType = button;
 	}
 
 	private static UILabel Label(GameObject parent, string name) {

@@ -6,10 +6,27 @@ using UnityEngine;
 public class PropUsageCondition : MonoBehaviour {
 	
 	private WeaponController mWeaponController ;
+	private WeaponPickupHandler mPickupHandler;
+	public SettingsMenu settingsMenu;
 	
 	// Use this for initialization
 	void Start () {
 		mWeaponController = GetComponent<WeaponController>() ;
+		mPickupHandler = new WeaponPickupHandler(this);
+	}
+	
+	void OnDestroy(){
+		mPickupHandler.remove();
+	}
+	
+	// A click uses the prop that the player's car holds.
+	void OnClick(){
+		Weapons weapons = settingsMenu.selectedCar.GetComponent<Weapons>();
+		Weapons.WeaponType weaponType = weapons.getWeaponType();
+		if(weaponType != Weapons.WeaponType.None){
+			weapons.transform.Find(weaponType.ToString()).GetComponent<PropController>().begin();
+			hide();
+		}
 	}
 	
 	public void setWeapon(Weapons.WeaponType weaponType){

@@ -395,6 +395,72 @@ public class ArenaTests {
 	}
 
 	[Fact]
+	public void AHiddenCarTakesNoHits() {
+		Engine.Reset();
+		List<GameObject> cars = Arena(0, true);
+		GameCarFightData shown = Of<GameCarFightData>(cars[0]), hidden = Of<GameCarFightData>(cars[3]);
+		// the hidden car lies nearer, ahead and in the blast
+		Place(cars[4], new Vector3(500, 0, 0));
+		Place(cars[3], new Vector3(500, 0, 4));
+		Place(cars[0], new Vector3(500, 0, 6));
+		shown.life = 200;
+		Prop(cars[4], Weapons.WeaponType.TrackRocket).begin();
+		Prop(cars[4], Weapons.WeaponType.Rocket).begin();
+		Prop(cars[4], Weapons.WeaponType.Bomb).begin();
+		Assert.Equal(200 - 40 - 30 - 50, shown.life);
+		Assert.Equal(80, hidden.life);
+		Assert.False(cars[3].active);
+	}
+
+	[Fact]
+	public void ThePlayersPickupShowsOnTheHudAndAClickFiresIt() {
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		GlobalManager.setModeIndex(3);
+		GlobalManager.setUnitySceneIndex(0);
+		GlobalManager.setLevelNo(1);
+		GlobalManager.setPlayerCarType(1);
+		GlobalManager.SetGuideInGame(false);
+		GameHost.Install();
+		SceneSwitcher.SwitchToGame();
+		while (GameHost.game == null) {
+			Engine.Step();
+		}
+		Engine.Step();
+		List<GameObject> cars = GameHost.Cars();
+		GameObject car = cars[4];
+		UISprite icon = GameHost.weapon.GetComponent<WeaponController>().icon;
+		// the player drives onto a rocket pickup
+		Transform pickup = null;
+		for (int i = 0; i < 3000 && pickup == null; i++) {
+			Engine.Step();
+			pickup = GameHost.game.GetComponent<DynamicObjectGenerator>().getContainer().Find(p => p.gameObject.active
+				&& p.GetComponent<SceneWeapon>().weaponType == Weapons.WeaponType.Rocket);
+		}
+		Place(car, pickup.position - new Vector3(0, 0, 10));
+		Input.SetAxis("Throttle", 1);
+		for (int i = 0; i < 100 && !icon.gameObject.active; i++) {
+			Engine.Step();
+		}
+		Input.SetAxis("Throttle", 0);
+		Assert.Equal("Rocket", icon.spriteName);
+		Assert.True(icon.gameObject.active);
+		GameCarFightData rival = Of<GameCarFightData>(cars[0]);
+		Place(cars[0], car.transform.position + car.transform.forward * 20);
+		rival.life = 30;
+		GameHost.weapon.SendMessage("OnClick");
+		Assert.Equal(0, rival.life);
+		Assert.False(icon.gameObject.active);
+		Assert.Equal(1, GameData.getKillCount());
+		Assert.Equal(1, LevelTaskData.CrashCarNumViaRocket);
+		Assert.True(GameHost.killDisplay.killLogo.gameObject.active);
+		// nothing held: a click changes nothing
+		GameHost.weapon.SendMessage("OnClick");
+		Assert.Equal(1, GameData.getKillCount());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void APickupTakenWhileEverySlotIsFullIsMadeAgain() {
 		Engine.Reset();
 		GlobalManager.setUnitySceneIndex(0);

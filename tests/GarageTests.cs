@@ -92,6 +92,38 @@ public class GarageTests {
 	}
 
 	[Fact]
+	public void TheFirstScenesBridgeAndBillingServeTheGarage() {
+		Engine.Reset();
+		Clean();
+		GlobalManager.addCoin(1000);
+		GameHost.Install();
+		SceneSwitcher.SwitchToGarage();
+		Engine.Run(0.1f);
+		BillingManager billing = BillingManager.instance;
+		Assert.True(billing);
+		Assert.Equal("internalStartBilling()", AndroidJavaObject.Calls[0]);
+		ScreenManager sm = GameHost.garage;
+		AndroidJavaObject.Calls.Clear();
+		Find(sm, "Main/MoreGames").SendMessage("OnClick");
+		Find(sm, "Main/Rate").SendMessage("OnClick");
+		Assert.Equal(new[] { "internalFlurryButton([25, 1])", "internalMoreGames()", "internalDirectToMarket()" }, AndroidJavaObject.Calls);
+		sm.showPropScreen();
+		Engine.Step();
+		PropScreen ps = Screen(sm);
+		AndroidJavaObject.Calls.Clear();
+		Find(ps, "Prop1/PropBuyNowCoin(Clone)/Button").SendMessage("OnClick");
+		ps.purchaseDialog.SendMessage("OnClick");
+		billing.callBilling(1);
+		Assert.Equal(new[] { "internalFlurryButton([14, 1])", "purchase(1)" }, AndroidJavaObject.Calls);
+		Assert.Equal(0, GlobalManager.getGem());
+		SceneSwitcher.SwitchToGarage();
+		Engine.Run(0.1f);
+		Assert.Same(billing, BillingManager.instance);
+		Assert.True(billing);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void BuyingAPropWithCoinsSpendsSavesAnnouncesAndRefreshes() {
 		Engine.Reset();
 		Clean();
