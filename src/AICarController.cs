@@ -165,9 +165,13 @@ public class AICarController:CarController
 				if (timer2 >= 10f && mThrottleTimes + mBrakeTimes > 10) {
 					GetComponent<GameCarFightData>().setPRToOriginalPR();
 					timer2 = 0;
+					mThrottleTimes = 0;
+					mBrakeTimes = 0;
 				}
 			} else {
 				timer2 = 0f;
+				mThrottleTimes = 0;
+				mBrakeTimes = 0;
 			}
 			if(startTimer1) {
 				timer1 += delta;

@@ -22,12 +22,9 @@ public class PropProperty : MonoBehaviour {
 		return buyNowButton ;
 	}
 	
-	/// <summary>
-	/// The position argument is not applied here, so a new label keeps the prefab's own local
-	/// position until ShowPropName moves it on a later call.
-	/// </summary>
 	private UILabel createUILabel(Vector3 labelLocalPositon){
 		var label = NGUITools.AddChild(gameObject, PrefabSources.GetUIPropName()) ;
+		label.transform.localPosition = labelLocalPositon ;
 
 		return label.GetComponent<UILabel>() ;
 	}

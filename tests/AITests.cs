@@ -192,6 +192,41 @@ public class AITests {
 	}
 
 	[Fact]
+	public void ACarCrawlingUnderInputGoesBackToItsStartButADeadOneCoastsOn() {
+		List<GameObject> cars = Arena(0);
+		GameObject car = cars[0];
+		Vector3 start = car.transform.position;
+		Drivetrain drivetrain = car.GetComponent<Drivetrain>();
+		drivetrain.maxSpeed = 0;
+		Engine.Run(4);
+		car.transform.position = start + new Vector3(5, 0, 0);
+		Engine.Run(10.5f);
+		Assert.Equal(start, car.transform.position);
+		// it drives off, dies and stops: with no input, ten slow seconds leave it where it is
+		drivetrain.maxSpeed = 30;
+		Engine.Run(3);
+		car.GetComponent<GameCarFightData>().life = 0;
+		Engine.Run(2);
+		Vector3 stopped = car.transform.position;
+		Engine.Run(10.5f);
+		Assert.Equal(stopped, car.transform.position);
+	}
+
+	[Fact]
+	public void AReplannedHuntStartsItsNewRouteAtItsFirstPoint() {
+		List<GameObject> cars = Arena(0);
+		CarState hunt = (CarState)typeof(CarStateMachine_Mode1).GetField("mStateAttackOnRoad", Hidden).GetValue(Machine(cars[0]));
+		hunt.target = cars[1].transform;
+		Machine(cars[0]).changeState(hunt);
+		FieldInfo index = typeof(BaseAStarSearchState).GetField("mCurrentPathIndex", Hidden);
+		// two points passed, then the re-plan comes due
+		index.SetValue(hunt, 2);
+		typeof(BaseAStarSearchState).GetField("resetTimer", Hidden).SetValue(hunt, 10f);
+		Update(cars[0], 1);
+		Assert.Equal(0, index.GetValue(hunt));
+	}
+
+	[Fact]
 	public void CrownTelegramForAnotherCarIsIgnored() {
 		List<GameObject> cars = Arena(1);
 		KingCupInfo info = new KingCupInfo();

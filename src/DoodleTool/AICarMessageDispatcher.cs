@@ -46,8 +46,7 @@ public class AICarMessageDispatcher
 				Telegram telegram = new Telegram (delay, 
 				                                  sender, receiver, type, extraInfo);
 				
-				// Zero or negative delay sends to every registered car right away, whatever
-				// receiver ID was given.
+				// Zero or negative delay sends to the receiver (every car for ALLENTITY) right away.
 				if (delay <= MSG_IMMEDIATELY) {
 					dischargeAll(telegram);
 				} else {
@@ -64,7 +63,10 @@ public class AICarMessageDispatcher
                 AICarManager.getInstance().getAllEntity(tmp);
                 foreach (AICarController x in tmp)
                 {
-                    discharge(x, telegram);
+                    if (telegram.isFor(x.transform))
+                    {
+                        discharge(x, telegram);
+                    }
                 }
 
             }
@@ -82,7 +84,7 @@ public class AICarMessageDispatcher
                     return false;
                 }
 
-                // Receivers are driver numbers, as the senders give them; each car's state keeps only its own.
+                // Receivers are driver numbers, as the senders give them.
                 dischargeAll(telegram);
 
                 return true;

@@ -8,7 +8,7 @@ public class GlobalFightBackState : CarState {
 
 	public override bool onMessage(CarStateMachine_Mode1 stateMachine, Telegram telegram) {
 		GameObject attacker = telegram.extraInfo as GameObject;
-		if (telegram.msg != MessageType.BeAttacked || attacker == null || !telegram.isFor(transform)) {
+		if (telegram.msg != MessageType.BeAttacked || attacker == null) {
 			return false;
 		}
 		if (transform.GetComponent<GameCarFightData>().life > 50) {

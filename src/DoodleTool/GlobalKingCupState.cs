@@ -9,7 +9,7 @@ public class GlobalKingCupState : CarState {
 	public StateKingCupOnRoad kingCupOnRoad;
 
 	public override bool onMessage(CarStateMachine_Mode1 stateMachine, Telegram telegram) {
-		if (telegram.msg == MessageType.BeAttacked || !telegram.isFor(transform)) {
+		if (telegram.msg == MessageType.BeAttacked) {
 			return false;
 		}
 		if (telegram.msg == MessageType.KingCup_Generation) {

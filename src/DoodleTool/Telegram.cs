@@ -17,7 +17,7 @@ public class Telegram {
 		this.extraInfo = extraInfo;
 	}
 
-	// An immediate telegram reaches every car: only the receiver named (or every car for -1) acts on it.
+	// The dispatcher hands a telegram only to the car named (or to every car for -1).
 	public bool isFor(Transform car) {
 		return receiver == AICarMessageDispatcher.ALLENTITY || receiver == car.GetComponent<GameCarFightData>().driverNo;
 	}
