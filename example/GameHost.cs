@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public static class GameHost {
 
-	public const int LoadingScene = 6;
-
 	public static GameObject loading;
 	public static GameObject game;
 	public static PoisonedWater water;
@@ -28,7 +26,7 @@ public static class GameHost {
 	public static void Load(int index) {
 		if (index == Scene.GarageSceneIndex) {
 			BuildGarage();
-		} else if (index == LoadingScene) {
+		} else if (index == Scene.LoadingSceneIndex) {
 			BuildLoadingScene();
 		} else if (index >= 1 && index <= 5) {
 			BuildArena();

@@ -18,16 +18,16 @@ public class SceneSwitcher : UnityEngine.MonoBehaviour {
 		// Loads scene 6, the loading screen, which then loads nextUnityScene.
 		nextUnityScene = GlobalManager.getUnitySceneIndex ();
 		nextUnityScene ++;
-		UnityEngine.Application.LoadLevel (6);
+		UnityEngine.Application.LoadLevel (Scene.LoadingSceneIndex);
 	}
 
 	public static void SwitchToGarage() {
-		nextUnityScene = 0;
-		UnityEngine.Application.LoadLevel (6);
+		nextUnityScene = Scene.GarageSceneIndex;
+		UnityEngine.Application.LoadLevel (Scene.LoadingSceneIndex);
 	}
 	private void Awake() {
 		// Going to the garage shows no tips.
-		if (nextUnityScene == 0) {
+		if (nextUnityScene == Scene.GarageSceneIndex) {
 			desc.gameObject.SetActiveRecursively(false);
 			s1.SetActiveRecursively(false);
 			s2.SetActiveRecursively(false);
@@ -67,7 +67,7 @@ public class SceneSwitcher : UnityEngine.MonoBehaviour {
 	System.Collections.IEnumerator Start () {
 		// Waits one frame so the loading screen is drawn before the async load starts.
 		yield return new UnityEngine.WaitForEndOfFrame();
-		if (!GlobalManager.isSmallScreenDevice() && nextUnityScene != 0) {
+		if (!GlobalManager.isSmallScreenDevice() && nextUnityScene != Scene.GarageSceneIndex) {
 			// 为了界面美化
 			yield return new UnityEngine.WaitForSeconds(3);
 		}

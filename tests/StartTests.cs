@@ -9,7 +9,7 @@ public class StartTests {
 		List<int> loaded = new List<int>();
 		Engine.SceneLoader = i => {
 			loaded.Add(i);
-			if (i == GameHost.LoadingScene) {
+			if (i == Scene.LoadingSceneIndex) {
 				GameHost.BuildLoadingScene();
 			}
 		};

@@ -116,7 +116,7 @@ public class CarState  {
     public bool isRough()
     {
         int sceneIndex = GlobalManager.getUnitySceneIndex();
-        if ( sceneIndex== 2)
+        if ( sceneIndex== Scene.Scene2Index)
         {
             return true;
         }
