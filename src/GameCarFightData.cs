@@ -61,7 +61,7 @@ public class GameCarFightData : MonoBehaviour {
 		}
 		life -= (int)System.Math.Round(damage * ratio);
 		if (attacker != null) {
-			AICarMessageDispatcher.getInstance().dispatchMessage(0.0F, attacker.driverNo, driverNo, MessageType.BeAttacked, attacker.gameObject);
+			AICarMessageDispatcher.getInstance().dispatchMessage(AICarMessageDispatcher.MSG_IMMEDIATELY, attacker.driverNo, driverNo, MessageType.BeAttacked, attacker.gameObject);
 		}
 		if (life > 0) {
 			return;

@@ -295,7 +295,7 @@ public class KingCup : UnityEngine.MonoBehaviour {
 	}
 		
 	private void SendKingCupGenerationMsg() {
-		DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (0.0F, -1, -1, DoodleTool.MessageType.KingCup_Generation, this);
+		DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (DoodleTool.AICarMessageDispatcher.MSG_IMMEDIATELY, -1, DoodleTool.AICarMessageDispatcher.ALLENTITY, DoodleTool.MessageType.KingCup_Generation, this);
 	}
 
 	//	王冠被车拿到
@@ -322,12 +322,12 @@ public class KingCup : UnityEngine.MonoBehaviour {
 		}
 		// 原始的王冠的拥有者为null 下面是为了方便引导的时候 就是拿到王冠后 赶快修复其行为树的原始状态
 		if (owner != null) {
-			DoodleTool.AICarMessageDispatcher.getInstance().dispatchMessage (0.0F, driverNo, -1, DoodleTool.MessageType.KingCup_Generation, this);
+			DoodleTool.AICarMessageDispatcher.getInstance().dispatchMessage (DoodleTool.AICarMessageDispatcher.MSG_IMMEDIATELY, driverNo, DoodleTool.AICarMessageDispatcher.ALLENTITY, DoodleTool.MessageType.KingCup_Generation, this);
 		}
 		owner = car;
 		ownerTransform = owner.transform;
 		// Tells the new holder's AI to head for the destination.
-		DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (0.0F, -1, driverNo, DoodleTool.MessageType.KingCup_GotoDestination, mKingCupInfo);
+		DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (DoodleTool.AICarMessageDispatcher.MSG_IMMEDIATELY, -1, driverNo, DoodleTool.MessageType.KingCup_GotoDestination, mKingCupInfo);
 	}
 
 	//	王冠的碰撞触发

@@ -89,7 +89,7 @@ public class KingCupGenerationStrategy {
 		kingCup.setWeaponGenerationStrategy (this);
 		kingCup.setDestinatnion (mGuideKingCup ? GuideDestinationPosition :mGenerationPositon[index + 1]);
 		if (!mGuideKingCup) {
-			DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (0.0F, -1, -1, DoodleTool.MessageType.KingCup_Generation, kingCup);
+			DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (DoodleTool.AICarMessageDispatcher.MSG_IMMEDIATELY, -1, DoodleTool.AICarMessageDispatcher.ALLENTITY, DoodleTool.MessageType.KingCup_Generation, kingCup);
 			Message message = new Message();
 			message.what = 8;
 			message.obj1 = kingCup;

@@ -230,7 +230,7 @@ public class AITests {
 	public void CrownTelegramForAnotherCarIsIgnored() {
 		List<GameObject> cars = Arena(1);
 		KingCupInfo info = new KingCupInfo();
-		AICarMessageDispatcher.getInstance().dispatchMessage(0, -1, cars[1].GetComponent<GameCarFightData>().driverNo, MessageType.KingCup_GotoDestination, info);
+		AICarMessageDispatcher.getInstance().dispatchMessage(AICarMessageDispatcher.MSG_IMMEDIATELY, -1, cars[1].GetComponent<GameCarFightData>().driverNo, MessageType.KingCup_GotoDestination, info);
 		Assert.IsType<StateKingCupDestination>(State(cars[1]));
 		Assert.IsType<StatePatrol>(State(cars[0]));
 	}
