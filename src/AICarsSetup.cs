@@ -38,8 +38,8 @@ public class AICarsSetup : MonoBehaviour {
 		int currentLevelNo = GlobalManager.getLevelNo ();
 		int unitySceneIndex = GlobalManager.getUnitySceneIndex ();
 		int playerCarType = GlobalManager.getPlayerCarSetupProperties().carType;
-		int modelIndex = GlobalManager.getModeIndex();
-		bool isMode3 = modelIndex == 3;
+		int modeIndex = GlobalManager.getModeIndex();
+		bool isMode3 = modeIndex == 3;
 		// A* edges hold index pairs into points. Node 0 is the end and the last node the start.
 		Vector2[] points = Scene.getSceneAStar (unitySceneIndex);
 		Vector2i[] edges = Scene.getSceneAStarEdge (unitySceneIndex);
@@ -64,7 +64,7 @@ public class AICarsSetup : MonoBehaviour {
 		bool isSmallScreenDevice = GlobalManager.isSmallScreenDevice ();
 		List<Transform> sceneWeapons = sceneWeaponGenerator.getContainer ();
 		bool isGuideInGame = GlobalManager.GetGuideInGame ();
-		bool isGuideKillCar = modelIndex == 0;
+		bool isGuideKillCar = modeIndex == 0;
 		// carsInfo is only allocated in the guide, and only then are name labels stored into it.
 		if(isGuideInGame) {
 			carsInfo = new GameObject[aiCarNumber];
@@ -99,7 +99,7 @@ public class AICarsSetup : MonoBehaviour {
 			// becomes the car's original position.
 			positition.y += CarInfos.CarYAdjust[AICarType - 1];
 			GameObject aiCar = (GameObject)Instantiate(PrefabSources.GetCarPrefab(AICarType), positition, rotation);
-			if(isGuideInGame && (i == 0) && (modelIndex == 0)) {
+			if(isGuideInGame && (i == 0) && (modeIndex == 0)) {
 			    // This runs before reparenting, so the local position is still world space. The
 			    // first guide target is moved to x=28, z=15.
 			    Vector3 position2 = aiCar.transform.localPosition;
@@ -141,7 +141,7 @@ public class AICarsSetup : MonoBehaviour {
 			MonoUtils.SetRendererCubemap(aiCar);
 			allCars.Add(aiCar);
 			
-			CreateDriverInfoDisplay(aiCar, CarInfos.getAICarDriverName(gameCarFightData.driverNo),modelIndex,isGuideInGame,i);
+			CreateDriverInfoDisplay(aiCar, CarInfos.getAICarDriverName(gameCarFightData.driverNo),modeIndex,isGuideInGame,i);
 		}
 		// Every AI car shares the mode's reference path, patrol 0.
 		Mode mode = GetComponent<Mode>();

@@ -128,19 +128,18 @@ public class GameData
         sRankItems.Reverse();
         string playerName = CarInfos.getPlayerDriverName();
         int currentRank = 0;
-        // This starts at int.MaxValue so the first item always counts as a new rank. The variable
-        // holds a score, not an index.
-        int previousIndex = int.MaxValue;
+        // This starts at int.MaxValue so the first item always counts as a new rank.
+        int previousScore = int.MaxValue;
         foreach (RankItem rankItem in sRankItems)
         {
             int score = rankItem.score;
             // Equal scores share a rank. With scores 9, 5, 5 and 2, the ranks are 1, 2, 2 and 3,
             // so a tie never skips a number.
-            if (score != previousIndex)
+            if (score != previousScore)
             {
                 currentRank++;
             }
-            previousIndex = score;
+            previousScore = score;
             if (playerName == rankItem.name)
             {
                 break;

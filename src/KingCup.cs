@@ -53,7 +53,7 @@ public class KingCup : UnityEngine.MonoBehaviour {
 	private string carName;
 
 	//	设置王冠生成策略
-	public void setWeaponGenerationStrategy(KingCupGenerationStrategy kingCupGenerationStrategy) {
+	public void setKingCupGenerationStrategy(KingCupGenerationStrategy kingCupGenerationStrategy) {
 		// The strategy is used by ResetPositionImmediately and by the scoring branch in Update, so
 		// it must be set before the crown can score or be reset.
 		mKingCupGenerationStrategy = kingCupGenerationStrategy;

@@ -86,7 +86,7 @@ public class KingCupGenerationStrategy {
 	public void createKingCupRandomly() {
 		int index = randomIndex ();
 		createKingCup (mGuideKingCup ? GuideGenerationPosition : mGenerationPositon [index ]);
-		kingCup.setWeaponGenerationStrategy (this);
+		kingCup.setKingCupGenerationStrategy (this);
 		kingCup.setDestinatnion (mGuideKingCup ? GuideDestinationPosition :mGenerationPositon[index + 1]);
 		if (!mGuideKingCup) {
 			DoodleTool.AICarMessageDispatcher.getInstance ().dispatchMessage (DoodleTool.AICarMessageDispatcher.MSG_IMMEDIATELY, -1, DoodleTool.AICarMessageDispatcher.ALLENTITY, DoodleTool.MessageType.KingCup_Generation, kingCup);

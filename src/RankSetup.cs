@@ -11,15 +11,15 @@ public class RankItem : System.IComparable{
 	public int CompareTo(object other){
 		RankItem itemTemp = (RankItem) other ;
 
-		int otherKill = itemTemp.score ;
+		int otherScore = itemTemp.score ;
 		string otherName = itemTemp.name ;
 	
-		if(otherKill == score){
+		if(otherScore == score){
 			return name.CompareTo(otherName);
 		}
 		
 		// Equal scores never reach here, so the <= works out to a plain <.
-		return score <= otherKill ? -1 : 1; 
+		return score <= otherScore ? -1 : 1; 
 	}
 	
 	public override string ToString(){

@@ -34,7 +34,7 @@ public class SceneSwitcher : UnityEngine.MonoBehaviour {
 		} else {
 			int modeIndex = GlobalManager.getModeIndex();
 			// Only mode 1 keeps s1 and s2 visible.
-			bool hide = true;
+			bool keepHints = true;
 			string descStr = null;
 			switch (modeIndex) {
 			case 1:
@@ -42,19 +42,19 @@ public class SceneSwitcher : UnityEngine.MonoBehaviour {
 				break;
 			case 0:
 				descStr = CombatModeTips;
-				hide = false;
+				keepHints = false;
 				break;
 			case 2:
 				descStr = RaceModeTips;	
-				hide = false;
+				keepHints = false;
 				break;
 			case 3:
 				descStr = DeathModeTips;
-				hide = false;
+				keepHints = false;
 				break;
 			}
 			desc.text = descStr;
-			if (!hide) {
+			if (!keepHints) {
 				s1.SetActiveRecursively(false);
 				s2.SetActiveRecursively(false);
 			}
