@@ -71,7 +71,7 @@ public class KingCupGenerationStrategy {
 			kingCup = gameObject.GetComponent<KingCup>();
 		}else {
 			kingCup.Refresh();
-			kingCup.transform.position = position;;
+			kingCup.transform.position = position;
 		}
 	}
 
